@@ -25,7 +25,7 @@ namespace Sun.WebExam
         {
             // Codes '1' and '2' are kept; the st_tkxx delete below uses the same filter.
             string strSql = "select dm,mc from st_tkxx where dm<>'1' and dm<>'2'";
-            db.Exec4DS(strSql, "tkdm", ref ds);
+            db.Exec4DS(strSql, "tkdm", out ds);
 
             return ds;
         }

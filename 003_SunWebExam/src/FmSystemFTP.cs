@@ -1262,7 +1262,7 @@ namespace Sun.WebExam
             // Only exams that still have candidates in XS_KSXX are rebuilt.
             string strsql="select distinct ExamID from ks_paper " +
                 "where ExamID in (select distinct KSH from XS_KSXX)";
-            ldb.Exec4DS(strsql,"ks_paper",ref ds);
+            ldb.Exec4DS(strsql,"ks_paper",out ds);
             foreach(DataRow myrow in ds.Tables["ks_paper"].Rows)
             {
                 XmltoEpp(myrow["ExamID"].ToString());
@@ -1280,7 +1280,7 @@ namespace Sun.WebExam
             // quotes in ExamID are doubled so the literal stays intact.
             string strsql="select * from ks_paper where ExamID='"+ExamID.Replace("'","''")+"' and ExamneeID in " +
                 "(select distinct ZKZH from XS_KSXX where ZXZT <> '0') order by Updatetime asc ";
-            ldb.Exec4DS(strsql,"ks_paper",ref ds);
+            ldb.Exec4DS(strsql,"ks_paper",out ds);
             foreach(DataRow myrow in ds.Tables["ks_paper"].Rows)
             {
                 WriteEpp(ExamID,myrow["ExamneeID"].ToString(),myrow["paper"].ToString(),myrow["updatetime"].ToString());

@@ -1268,7 +1268,7 @@ namespace Sun.WebExam
             DataSet ds = new DataSet();
             // Only exams that have candidates listed in XS_KSXX produce paper files.
             string sql = "select distinct ExamID from ks_paper where ExamID in (select distinct KSH from XS_KSXX)";
-            ldb.Exec4DS(sql, "ks_paper", ref ds);
+            ldb.Exec4DS(sql, "ks_paper", out ds);
             foreach (DataRow row in ds.Tables["ks_paper"].Rows)
             {
                 XmltoEpp(row["ExamID"].ToString());
@@ -1284,7 +1284,7 @@ namespace Sun.WebExam
             // candidates whose ZXZT is not '0' are included, and rows are taken oldest first by
             // update time.
             string sql = "select * from ks_paper where ExamID='" + ExamID.Replace("'", "''") + "' and ExamneeID in (select distinct ZKZH from XS_KSXX where ZXZT <> '0') order by Updatetime asc ";
-            ldb.Exec4DS(sql, "ks_paper", ref ds_paper);
+            ldb.Exec4DS(sql, "ks_paper", out ds_paper);
             //生成试卷
             foreach (DataRow row in ds_paper.Tables["ks_paper"].Rows)
             {

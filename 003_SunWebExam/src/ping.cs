@@ -2,6 +2,8 @@ using System.Net;
 
 namespace Sun.WebExam
 {
+	public delegate void UpdateList(string ip, string hostName);
+
 	/// <summary>
 	/// 主机扫描类
 	/// </summary>

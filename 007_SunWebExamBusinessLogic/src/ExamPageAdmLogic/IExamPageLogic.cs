@@ -5,7 +5,6 @@ using Sun.WebExam.BusinessEntity.ExamPageEntity;
 using Sun.WebExam.BusinessEntity.WordTextFont;
 
 using System.Windows.Forms;
-using ExamPointShow;
 
 
 

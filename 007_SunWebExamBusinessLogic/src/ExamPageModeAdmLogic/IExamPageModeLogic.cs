@@ -3,7 +3,6 @@ using System.Data;
 
 using Sun.WebExam.BusinessEntity.ExamPageModeEntity;
 using Sun.WebExam.DataAccess;
-using Sun.WebExam.DataAccess.ExamPageModeAdmDA;
 using Sun.WebExam.BusinessEntity.QuestionGroupAdmin;
 
 namespace Sun.WebExam.BusinessLogic.ExamPageModeAdmLogic {

@@ -5,7 +5,6 @@ using Sun.WebExam.DataAccess.QuestionGroupAdmin;
 using Sun.WebExam.BusinessEntity;
 
 using System.Windows.Forms;
-using Sun.API.IEExtends;
 
 
 

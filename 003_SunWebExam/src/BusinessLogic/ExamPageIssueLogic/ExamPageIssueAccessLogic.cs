@@ -6,12 +6,8 @@ using Sun.WebExam.DataAccess.QuestionGroupAdmin;
 using Sun.WebExam.BusinessLogic.SystemDirIO;
 using System.Xml;
 using System.Text;
-using Sun.WebExam.BusinessEntity.StudentStatusEntity;
-using Sun.WebExam.BusinessEntity.StudentAnswerInfoEntity;
 using Sun.WebExam.BusinessEntity.ExamPageModeEntity;
-using Sun.WebExam.BusinessEntity.QuestionEntity;
 using Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic;
-using Sun.WebExam.BusinessEntity.QuestionGroupEntity;
 using Sun.WebExam.BusinessLogic.ExamInfoLogic;
 using Sun.WebExam.BusinessLogic.ExamPageModeAdmLogic;
 

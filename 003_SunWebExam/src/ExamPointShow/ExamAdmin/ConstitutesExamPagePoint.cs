@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Sun.WebExam.BusinessLogic.ExamPageModeAdmLogic;
 using Sun.WebExam.BusinessEntity.ExamPageModeEntity;
 using Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic;
-using Sun.WebExam.BusinessLogic.ExamPageModeAdmLogic.ExamPageModeAccessLogic;
 using Sun.WebExam.BusinessLogic.ExamPageAdmLogic;
 using Sun.WebExam.BusinessEntity.ExamPageEntity;
 using System.Threading; 

@@ -9,8 +9,6 @@ using Sun.WebExam.BusinessLogic.ExamInfoLogic;
 using Sun.WebExam.BusinessLogic.ExamPageModeAdmLogic;
 using Sun.WebExam.BusinessEntity.ExamPageModeEntity;
 using Sun.WebExam.DataAccess.QuestionGroupAdmin;
-using Sun.WebExam.DataAccess.BaseAdmin;
-using Sun.WebExam.DataAccess.PointModel;
 
 namespace Sun.WebExam.ExamPointShow.ExamAdmin
 {

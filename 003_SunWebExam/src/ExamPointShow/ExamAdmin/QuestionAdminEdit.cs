@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Data;
 using System.Drawing.Text;
-using Sun.WebExam.BusinessLogic.ExamPageAdmin;
 using Sun.WebExam.BusinessEntity.ExamPageEntity;
 using Sun.WebExam.BusinessLogic;
 using Sun.WebExam.BusinessLogic.QuestionGroupAdmin;

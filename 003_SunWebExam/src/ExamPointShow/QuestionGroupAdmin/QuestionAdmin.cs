@@ -167,6 +167,12 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
 			InitializeComponent();
 		}
 
+		public QuestionAdmin(string questionGroupID)
+		{
+			questionGroup = questionGroupID;
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// 清理所有正在使用的资源。
 		/// </summary>

@@ -5,7 +5,7 @@ using System.Text;
 using System.Xml;
 using System.Data;
 
-namespace Lorririx.API
+namespace Lorririx.API.Classes
 {
 	/// <summary>
 	/// 文件的加密解密操作

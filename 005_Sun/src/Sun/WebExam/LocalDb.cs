@@ -8,7 +8,7 @@ namespace Sun.WebExam
 	public class LocalDb
 	{
 		private OleDbConnection conn;
-		private string strConn="Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+Application.StartupPath+"\\Data\\SysaLio.mdb;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;";
+		public static string strConn="Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+Application.StartupPath+"\\Data\\SysaLio.mdb;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;";
 
 		public LocalDb()
 		{}

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Sun.WebExam.BusinessEntity.QuestionGroupAdmin;
 using Sun.WebExam.BusinessLogic.QuestionGroupAdmin;
-using Sun.WebExam.BusinessLogic.QuestionGroupAdmin.ManipulationLogic.ControlLogic;
 using Sun.WebExam.BusinessLogic.QuestionGroupAdmin.ManipulationLogic;
 using Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation.PowerpointPanel;
 using Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation.AccessPanel;
