@@ -71,6 +71,7 @@ namespace Sun.WebExam
 			//
 			this.menuStudent.MenuItems.Add("考生信息", new System.EventHandler(this.menuStudentInfor_Click));
 			this.menuStudent.MenuItems.Add("考次安排", new System.EventHandler(this.menuArrangeExamTime_Click));
+			this.menuStudent.MenuItems.Add("成绩统计", new System.EventHandler(this.menuAchiveStat_Click));
 			this.menuExam.MenuItems.Add("题库管理", new System.EventHandler(this.menuQuestionStoreroom_Click));
 			this.menuExam.MenuItems.Add("试卷模板", new System.EventHandler(this.menuExamPageMode_Click));
 			this.menuExam.MenuItems.Add("考试信息", new System.EventHandler(this.menuExamInfo_Click));
@@ -131,6 +132,11 @@ namespace Sun.WebExam
 		private void menuArrangeExamTime_Click(object sender, System.EventArgs e)
 		{
 			ShowModule(new FmArrangeExamTime());
+		}
+
+		private void menuAchiveStat_Click(object sender, System.EventArgs e)
+		{
+			ShowModule(new Sun.WebExam.Forms.FmAchiveStat());
 		}
 
 		private void menuQuestionStoreroom_Click(object sender, System.EventArgs e)
