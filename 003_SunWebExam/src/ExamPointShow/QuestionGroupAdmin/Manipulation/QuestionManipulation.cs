@@ -778,9 +778,9 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
 					
 					this.rtxtFile.Text=ofd.FileName.Trim();
 					ShowLogic.OpenControls(this.plManipulation,this.btnDel,this.btnQuestionAdd,this.btnStepAdd);
-					// Keeps only the file name after the last backslash. The question refers to
+					// Keeps only the file name (after the last separator). The question refers to
 					// the file relative to the examinee folder, not by its full path.
-					string sFile=rtxtFile.Text.Substring(rtxtFile.Text.LastIndexOf("\\")+1,rtxtFile.Text.Length-rtxtFile.Text.LastIndexOf("\\")-1);
+					string sFile=Path.GetFileName(rtxtFile.Text);
 					this.QuestionDescribe="这是一道Word操作题,操作的文件是："+sFile;
 					ManipulationEntity me=new ManipulationEntity();
 					// The step that opens the file gets ID ken+"0", e.g. "20" for Word.
@@ -800,9 +800,9 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
 				if(ofd.ShowDialog()==DialogResult.OK)
 				{
 					this.rtxtFile.Text=ofd.FileName.Trim();
-					string sFile=rtxtFile.Text.Substring(rtxtFile.Text.LastIndexOf("\\")+1,rtxtFile.Text.Length-rtxtFile.Text.LastIndexOf("\\")-1);
+					string sFile=Path.GetFileName(rtxtFile.Text);
 					ShowLogic.OpenControls(this.plManipulation,this.btnDel,this.btnQuestionAdd,this.btnStepAdd);
-					this.QuestionDescribe="这是一道Excel操作题,操作的文件是："+rtxtFile.Text.Substring(rtxtFile.Text.LastIndexOf("\\")+1,rtxtFile.Text.Length-rtxtFile.Text.LastIndexOf("\\")-1);
+					this.QuestionDescribe="这是一道Excel操作题,操作的文件是："+sFile;
 					ManipulationEntity me=new ManipulationEntity();
 					me.ManipulationID=this.ken+"0";
 					me.ManipulationDescribing="打开考生文件夹下的("+sFile+")文件";
