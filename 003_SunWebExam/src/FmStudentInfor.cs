@@ -1527,9 +1527,9 @@ namespace Sun.WebExam
 						// 逐个图片文件读取
 						foreach(string fn in s)
 						{
-							// Keeps only the part after the last backslash. For example,
+							// Keeps only the part after the last path separator. For example,
 							// C:\pics\12345.jpg becomes 12345.jpg.
-							string shortfn=fn.Substring(fn.LastIndexOf("\\")+1);
+							string shortfn=fn.Substring(fn.LastIndexOf(Path.DirectorySeparatorChar)+1);
 							// 取文件名
 							if (shortfn.EndsWith(".jpg")||shortfn.EndsWith(".gif")||shortfn.EndsWith(".bmp"))
 							{

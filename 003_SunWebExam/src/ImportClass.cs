@@ -193,9 +193,9 @@ namespace Sun.WebExam
         private DataSet importDbfToDataSet(string FileName)
         {
             DataSet ds = new DataSet();
-            // The folder (including the trailing backslash) is the ODBC data source; the file name
+            // The folder (including the trailing path separator) is the ODBC data source; the file name
             // selects the table.
-            string strConn = "Driver={Microsoft Visual FoxPro Driver};SourceType=DBF;SourceDB=" + FileName.Substring(0, FileName.LastIndexOf("\\") + 1) + ";Exclusive=No;Collate=Machine;";
+            string strConn = "Driver={Microsoft Visual FoxPro Driver};SourceType=DBF;SourceDB=" + FileName.Substring(0, FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + ";Exclusive=No;Collate=Machine;";
             string strFileName = GetFileName(FileName);
             string sql = "SELECT * FROM " + strFileName;
             OdbcConnection objConn = new OdbcConnection(strConn);
