@@ -46,6 +46,18 @@ namespace Sun.WebExam
 			this.dgBJ.Location=new System.Drawing.Point(8,8);
 			this.dgBJ.Size=new System.Drawing.Size(336,200);
 			this.dgBJ.ReadOnly=true;
+			DataGridTableStyle style=new DataGridTableStyle();
+			style.MappingName="BJ";
+			DataGridTextBoxColumn columnBH=new DataGridTextBoxColumn();
+			columnBH.MappingName="bh";
+			columnBH.HeaderText="类别编号";
+			columnBH.Width=120;
+			DataGridTextBoxColumn columnBJMC=new DataGridTextBoxColumn();
+			columnBJMC.MappingName="bjmc";
+			columnBJMC.HeaderText="类别名称";
+			columnBJMC.Width=170;
+			style.GridColumnStyles.AddRange(new DataGridColumnStyle[]{columnBH,columnBJMC});
+			this.dgBJ.TableStyles.Add(style);
 			this.dgBJ.CurrentCellChanged+=new System.EventHandler(this.dgBJ_CurrentCellChanged);
 			this.label1.Text="类别编号";
 			this.label1.Location=new System.Drawing.Point(8,220);
@@ -80,7 +92,7 @@ namespace Sun.WebExam
 			this.FormBorderStyle=System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox=false;
 			this.MinimizeBox=false;
-			this.StartPosition=System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition=System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text="设置类别";
 			this.Load+=new System.EventHandler(this.FmAddClass_Load);
 			this.Closing+=new System.ComponentModel.CancelEventHandler(this.FmAddClass_Closing);
