@@ -536,6 +536,13 @@ namespace Sun.WebExam
 		#region 进度条方法
 		private void TheProgress()
 		{
+			// The controls belong to the window's thread (Mono's X11 driver is not thread-safe), so
+			// the steps run there, once the import has let go of it.
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new System.Threading.ThreadStart(TheProgress));
+				return;
+			}
 			// Clearing the path box means the next Import click is refused until a file is browsed
 			// again, even though fileName still holds the old path.
 			this.txtFilePath.Text=string.Empty;
