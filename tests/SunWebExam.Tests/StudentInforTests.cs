@@ -75,7 +75,8 @@ namespace SunWebExam.Tests
             return File.ReadAllBytes(file);
         }
 
-        /// <summary>Answers a file dialog with the name preset in it, a folder dialog with its SelectedPath.
+        /// <summary>Answers a file dialog with the name preset in it, a folder dialog with its SelectedPath,
+        /// a print dialog with the default printer.
         /// Waits 10 ticks first: closing Mono's file dialog while it still makes thumbnails of the
         /// pictures in its folder deadlocks.</summary>
         static void Accept(Form f)
@@ -83,7 +84,7 @@ namespace SunWebExam.Tests
             f.Tag = (int)(f.Tag ?? 0) + 1;
             if ((int)f.Tag < 10) return;
             foreach (Control c in f.Controls)
-                if (c is Button && (c.Text == "Open" || c.Text == "Save")) { ((Button)c).PerformClick(); return; }
+                if (c is Button && (c.Text == "Open" || c.Text == "Save" || c.Text == "OK")) { ((Button)c).PerformClick(); return; }
             f.DialogResult = DialogResult.OK;
         }
 
@@ -234,6 +235,10 @@ namespace SunWebExam.Tests
             Ui.Click(print, "btnPreview_Click");
             Assert.True(Ui.Get<int>(print, "printPage") >= 1);
             Assert.Equal(Ui.Get<DataView>(print, "dv").Count, Ui.Get<int>(print, "printRow"));
+            typeof(FmStudentInforPrint).GetField("printRow", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(print, 0);
+            Ui.OnModal = Accept;
+            Ui.Click(print, "btnPrint_Click");
+            Assert.Empty(Ui.Messages);
             print.Close();
         }
 
