@@ -225,7 +225,7 @@ namespace SunWebExam.Tests
         }
 
         [Fact]
-        public void PrintPreviewDrawsTheWholeList()
+        public void PrintPreviewsAndPrintsTheWholeList()
         {
             Add("9500001", "张三", "95000001");
             Ui.Click(fm, "btnPrint_Click");
