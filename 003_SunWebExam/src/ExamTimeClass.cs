@@ -57,9 +57,9 @@ namespace Sun.WebExam
 			strSql="select max(kc) from ks_kcsj where kch="+Num(strPlace);
 			Object ret=ldb.ExecuteScalar(strSql);
 			// max(kc) comes back as an object; an empty string means no sitting exists for the
-			// room, so 0 is returned. Otherwise the leading digits, as many as strPlace has
-			// characters, are parsed, e.g. room "12" with kc 1203 gives 12.
-			if(ret.ToString()!=string.Empty)return int.Parse(((int)ret).ToString().Substring(0,strPlace.Length));
+			// room, so 0 is returned. Otherwise the sitting index after the room-number prefix is
+			// parsed, e.g. room "12" with kc 1203 gives 3.
+			if(ret.ToString()!=string.Empty)return int.Parse(((int)ret).ToString().Substring(strPlace.Length));
 			else return 0;
 		}
 		public void ResetExamTime(string strExamID,string strPlaceID)
