@@ -82,6 +82,8 @@ namespace Sun.WebExam
 			this.dgIP.ReadOnly = true;
 			this.dgIP.Size = new System.Drawing.Size(240, 240);
 			this.dgIP.CurrentCellChanged += new System.EventHandler(this.dgIP_CurrentCellChanged);
+			SetColumns(this.dgKC, "kc", new string[] { "kch", "kcmc", "ps", "ls", "rs" }, new string[] { "考场号", "考场名称", "排数", "列数", "人数" });
+			SetColumns(this.dgIP, "kcip", new string[] { "zwh", "jsj" }, new string[] { "座位号", "计算机地址" });
 			// 
 			// 考场信息
 			// 
@@ -171,6 +173,25 @@ namespace Sun.WebExam
 		}
 
 		/// <summary>
+		/// 表格的列及其标题
+		/// </summary>
+		private static void SetColumns(DataGrid dg, string table, string[] columns, string[] headers)
+		{
+			DataGridTableStyle ts = new DataGridTableStyle();
+			ts.MappingName = table;
+			for (int i = 0; i < columns.Length; i++)
+			{
+				DataGridTextBoxColumn c = new DataGridTextBoxColumn();
+				c.MappingName = columns[i];
+				c.HeaderText = headers[i];
+				c.NullText = "";
+				c.Width = headers[i].Length > 3 ? 110 : 60;
+				ts.GridColumnStyles.Add(c);
+			}
+			dg.TableStyles.Add(ts);
+		}
+
+		/// <summary>
 		/// 读取考场和座位，kch不为null时选中该考场
 		/// </summary>
 		private void DataBind(string kch)
@@ -179,10 +200,7 @@ namespace Sun.WebExam
 				new string[] { "kc", "kcip" }, out ds);
 			dvKC = new DataView(ds.Tables["kc"]);
 			dvKC.AllowNew = dvKC.AllowDelete = false;
-			dvIP = new DataView(ds.Tables["kcip"], "kch is null", "", DataViewRowState.CurrentRows);
-			dvIP.AllowNew = dvIP.AllowDelete = false;
 			dgKC.DataSource = dvKC;
-			dgIP.DataSource = dvIP;
 			for (int i = 0; i < dvKC.Count; i++)
 				if (dvKC[i]["kch"].ToString().Trim() == kch)
 					this.BindingContext[dvKC].Position = i;
@@ -194,23 +212,39 @@ namespace Sun.WebExam
 		/// </summary>
 		private void ShowPlace()
 		{
-			if (dvKC.Count == 0 || dgKC.CurrentRowIndex < 0) return;
-			DataRow dr = ((DataRowView)this.BindingContext[dvKC].Current).Row;
+			DataRow dr = CurrentRow(dvKC);
+			if (dr == null)
+			{
+				dvIP = null;
+				dgIP.DataSource = null;
+				return;
+			}
 			txtKCH.Text = dr["kch"].ToString().Trim();
 			txtKCMC.Text = dr["kcmc"].ToString().Trim();
 			txtPS.Text = dr["ps"].ToString().Trim();
 			txtLS.Text = dr["ls"].ToString().Trim();
 			txtRS.Text = dr["rs"].ToString().Trim();
-			dvIP.RowFilter = "kch=" + dr["kch"].ToString().Trim();
+			dvIP = new DataView(ds.Tables["kcip"], "kch=" + dr["kch"].ToString().Trim(), "", DataViewRowState.CurrentRows);
+			dvIP.AllowNew = dvIP.AllowDelete = false;
+			dgIP.DataSource = dvIP;
 			ShowSeat();
 		}
 
 		private void ShowSeat()
 		{
-			if (dvIP.Count == 0 || dgIP.CurrentRowIndex < 0)
-				txtIP.Text = "";
-			else
-				txtIP.Text = ((DataRowView)this.BindingContext[dvIP].Current).Row["jsj"].ToString().Trim();
+			DataRow dr = CurrentRow(dvIP);
+			txtIP.Text = dr == null ? "" : dr["jsj"].ToString().Trim();
+		}
+
+		/// <summary>
+		/// 表格当前行，没有时为null
+		/// </summary>
+		private DataRow CurrentRow(DataView dv)
+		{
+			if (dv == null) return null;
+			CurrencyManager cm = (CurrencyManager)this.BindingContext[dv];
+			if (cm.Position < 0 || cm.Position >= dv.Count) return null;
+			return ((DataRowView)cm.Current).Row;
 		}
 
 		private void FmAddKC_Load(object sender, System.EventArgs e)
@@ -261,8 +295,8 @@ namespace Sun.WebExam
 		/// </summary>
 		private void btnUpdate_Click(object sender, System.EventArgs e)
 		{
-			if (dvKC.Count == 0) return;
-			DataRow dr = ((DataRowView)this.BindingContext[dvKC].Current).Row;
+			DataRow dr = CurrentRow(dvKC);
+			if (dr == null) return;
 			string kch = dr["kch"].ToString().Trim();
 			try
 			{
@@ -282,8 +316,8 @@ namespace Sun.WebExam
 
 		private void btnDelete_Click(object sender, System.EventArgs e)
 		{
-			if (dvKC.Count == 0) return;
-			DataRow dr = ((DataRowView)this.BindingContext[dvKC].Current).Row;
+			DataRow dr = CurrentRow(dvKC);
+			if (dr == null) return;
 			if (MessageBox.Show("确定要删除考场" + dr["kcmc"].ToString().Trim() + "及其座位吗？", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				place.DelPlace(dr["kch"].ToString().Trim());
@@ -296,8 +330,8 @@ namespace Sun.WebExam
 		/// </summary>
 		private void btnIP_Click(object sender, System.EventArgs e)
 		{
-			if (dvIP.Count == 0 || dgIP.CurrentRowIndex < 0) return;
-			DataRow dr = ((DataRowView)this.BindingContext[dvIP].Current).Row;
+			DataRow dr = CurrentRow(dvIP);
+			if (dr == null) return;
 			if (place.UpdateIP(dr["id"].ToString().Trim(), txtIP.Text.Trim()))
 				dr["jsj"] = txtIP.Text.Trim();
 			else
