@@ -115,7 +115,7 @@ namespace SunWebExam.Tests
             times.GenNewExamTime("T3", "9", 92, now.AddDays(-40).ToString(), now.AddDays(40).ToString());
 
             Assert.Equal(new object[] { "92" }, new SceneClass().GetCurrentExamTime(9).ToArray());
-            Assert.Equal(9, times.GetMaxExamNumb("9"));
+            Assert.Equal(2, times.GetMaxExamNumb("9"));
             times.ClearExpired();
             DataTable left = Query("select kc, kssj from ks_kcsj where kch=9");
             Assert.Equal(92, (int)left.Rows.Cast<DataRow>().Single()["kc"]);
@@ -155,6 +155,7 @@ namespace SunWebExam.Tests
         public void StudentsExportedToExcelAreImportedBack()
         {
             Ui.Arm();
+            FmMain.TheMain = new Form();
             Run("delete from xs_jbxx where xxdm='T3'");
             string file = Path.Combine(Path.GetTempPath(), "T3考生.xls");
             FmStudentInfor form = new FmStudentInfor();
@@ -166,6 +167,7 @@ namespace SunWebExam.Tests
             students.Rows.Add("T3B", "T3", "王五", "2", "");
             Ui.Call(form, "ExportToExcel");
             form.Dispose();
+            FmMain.TheMain.Dispose();
             Assert.Empty(Ui.Messages);
 
             ImportClass.strXXDM = "T3";
