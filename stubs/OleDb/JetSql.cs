@@ -64,7 +64,7 @@ namespace System.Data.OleDb
                     end = s.IndexOf('#', i + 1);
                     if (end < 0)
                         throw new InvalidOperationException("Syntax error in date in query expression.");
-                    object date = ParseDate(s.Substring(i + 1, end - i - 1));
+                    string date = ParseDate(s.Substring(i + 1, end - i - 1));
                     if (date == null)
                         throw new InvalidOperationException("Syntax error in date in query expression '" + s.Substring(i, end - i + 1) + "'.");
                     result.Append('\'').Append(date).Append('\'');
