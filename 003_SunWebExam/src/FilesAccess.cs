@@ -43,14 +43,14 @@ namespace Sun.WebExam
 		 	string[] arrSourcePath = Directory.GetDirectories(strSourcePath);
 		 	foreach(string strSource in arrSourcePath)
 		 	{
-			 	// The child folder keeps its own name, which is the text after the last backslash.
-			 	CopyDir(strSource,strTargetPath+"\\"+strSource.Substring(strSource.LastIndexOf("\\")+1));
+			 	// The child folder keeps its own name.
+			 	CopyDir(strSource,strTargetPath+"\\"+Path.GetFileName(strSource));
 		 	}
 		//	递归拷贝文件
 		 	string[] arrSource = Directory.GetFiles(strSourcePath);
 		 	foreach(string strSourceShort in arrSource)
 		 	{
-			 	File.Copy(strSourceShort, strTargetPath+"\\"+strSourceShort.Substring(strSourceShort.LastIndexOf("\\")+1), true);
+			 	File.Copy(strSourceShort, strTargetPath+"\\"+Path.GetFileName(strSourceShort), true);
 		 	}
 		}
 	}

@@ -684,10 +684,10 @@ namespace Sun.WebExam
 									// overwritten. The target may not exist yet, so any failure
 									// here is ignored and the copy still runs.
 									File.SetAttributes(path,FileAttributes.Normal);
-									File.SetAttributes(myPath+path.Substring(path.LastIndexOf("\\")),FileAttributes.Normal);
+									File.SetAttributes(myPath+"\\"+Path.GetFileName(path),FileAttributes.Normal);
 								}
 								catch{}
-								File.Copy(path,myPath+path.Substring(path.LastIndexOf("\\")),true);
+								File.Copy(path,myPath+"\\"+Path.GetFileName(path),true);
 							}
 						}
 					
@@ -885,7 +885,10 @@ namespace Sun.WebExam
 				if(!this.IsSendStudentInfo)
 				{
 					System.Windows.Forms.MessageBox.Show("上传成绩数据同时将上传考生信息.","温馨提示");
-					this.SendStudentInfo();
+					if (uad.ftp.Connected)
+						this.SendStudentInfo();
+					else if(LocalPath!=string.Empty)
+						this.OutportStudentInfo();
 				}
 				string sql_cjqd="select * from cj_cjqd";
 				string sql_ksxx="select * from xs_ksxx";
@@ -916,7 +919,10 @@ namespace Sun.WebExam
 				if(!this.IsSendStudentInfo)
 				{
 					System.Windows.Forms.MessageBox.Show("上传答卷数据同时将上传考生信息.","温馨提示");
-					this.SendStudentInfo();
+					if (uad.ftp.Connected)
+						this.SendStudentInfo();
+					else if(LocalPath!=string.Empty)
+						this.OutportStudentInfo();
 				}
 
                 dsExamPointCode = qac.ExamPointCode();

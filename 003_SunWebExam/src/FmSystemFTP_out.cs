@@ -696,10 +696,10 @@ namespace Sun.WebExam
                                     // overwrite succeed; a target that does not exist yet throws,
                                     // and that exception is ignored on purpose.
                                     File.SetAttributes(file, FileAttributes.Normal);
-                                    File.SetAttributes(downPath + file.Substring(file.LastIndexOf("\\")), FileAttributes.Normal);
+                                    File.SetAttributes(downPath + "\\" + Path.GetFileName(file), FileAttributes.Normal);
                                 }
                                 catch { }
-                                File.Copy(file, downPath + file.Substring(file.LastIndexOf("\\")), true);
+                                File.Copy(file, downPath + "\\" + Path.GetFileName(file), true);
                             }
                         }
                     }
@@ -893,12 +893,14 @@ namespace Sun.WebExam
             try
             {
                 // Scores and answer sheets depend on candidate data on the receiving side, so
-                // candidates are sent first once per session; SendStudentInfo always goes to the
-                // server, even in local-folder mode.
+                // candidates are sent first once per session, to the server or into the folder.
                 if (!IsSendStudentInfo)
                 {
                     MessageBox.Show("上传成绩数据同时将上传考生信息.", "温馨提示");
-                    SendStudentInfo();
+                    if (uad.ftp.Connected)
+                        SendStudentInfo();
+                    else if (LocalPath != string.Empty)
+                        OutportStudentInfo();
                 }
                 string cj_cjqd = "select * from cj_cjqd";
                 string xs_ksxx = "select * from xs_ksxx";
@@ -934,7 +936,10 @@ namespace Sun.WebExam
                 if (!IsSendStudentInfo)
                 {
                     MessageBox.Show("上传答卷数据同时将上传考生信息.", "温馨提示");
-                    SendStudentInfo();
+                    if (uad.ftp.Connected)
+                        SendStudentInfo();
+                    else if (LocalPath != string.Empty)
+                        OutportStudentInfo();
                 }
                 dsExamPointCode = qac.ExamPointCode();
                 // The site code is taken from the first row only; with no rows nothing is packed
