@@ -83,8 +83,8 @@ namespace SunWebExam.Tests
             foreach (DataRow row in kdxx.Tables[0].Rows)
             {
                 DataColumn[] columns = kdxx.Tables[0].Columns.Cast<DataColumn>().Where(c => c.ColumnName != "id").ToArray();
-                db.ExecCommand("insert into xx_kdxx(" + string.Join(",", columns.Select(c => c.ColumnName)) + ") values(" + string.Join(",", columns.Select(c => "@" + c.ColumnName)) + ")",
-                    columns.Select(c => new System.Data.OleDb.OleDbParameter("@" + c.ColumnName, row[c])).ToArray());
+                db.ExecCommand("insert into xx_kdxx(" + string.Join(",", columns.Select(c => c.ColumnName)) + ") values("
+                    + string.Join(",", columns.Select(c => row[c] is DBNull ? "null" : "'" + row[c].ToString().Replace("'", "''") + "'")) + ")");
             }
         }
     }
@@ -379,8 +379,7 @@ namespace SunWebExam.Tests
             Directory.CreateDirectory(folder);
             db.ExecCommand("insert into xs_ksxx(xjh,zkzh,xxdm,ksh,zxzt) values('T7J9','T7Z9','T7S','T7P','1')");
             db.ExecCommand("insert into xs_ksxx(xjh,zkzh,xxdm,ksh,zxzt) values('T7J8','T7Z8','T7S','T7P','0')");
-            db.ExecCommand("insert into ks_paper(ExamneeID,ExamID,paper,updatetime) values(@id,'T7P',@paper,'2024-06-01 09:00:00')",
-                new[] { new System.Data.OleDb.OleDbParameter("@id", "T7Z9"), new System.Data.OleDb.OleDbParameter("@paper", SecurityNs.Security.Encode("<Paper ZKZH=\"T7Z9\" />")) });
+            db.ExecCommand("insert into ks_paper(ExamneeID,ExamID,paper,updatetime) values('T7Z9','T7P','" + SecurityNs.Security.Encode("<Paper ZKZH=\"T7Z9\" />") + "','2024-06-01 09:00:00')");
             db.ExecCommand("insert into ks_paper(ExamneeID,ExamID,paper,updatetime) values('T7Z8','T7P','x','2024-06-01 09:00:00')");
             try
             {
