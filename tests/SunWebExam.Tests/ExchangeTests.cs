@@ -101,7 +101,7 @@ namespace SunWebExam.Tests
             this.centre = centre;
             Ui.Arm();
             FmMain.SchoolID = "T7S";
-            if (FmMain.TheMain == null) FmMain.TheMain = new Form();
+            if (FmMain.TheMain == null || FmMain.TheMain.IsDisposed) FmMain.TheMain = new Form();
             Dispose();
         }
 
@@ -111,6 +111,8 @@ namespace SunWebExam.Tests
                 "delete from KS_KSXX where KSH like 'T7%'", "delete from kd_msg where id in (7001,7002)", "delete from ks_paper where ExamID like 'T7%'", "delete from CJ_CJQD where ZKZH like 'T7%'" });
             File.Delete(Path.Combine(Bin, "UpLoad", "T7Stemp.xml"));
             File.Delete(Path.Combine(Bin, "ExamPageT7S.rar"));
+            if (Directory.Exists(Uni)) Directory.Delete(Uni, true);
+            Directory.CreateDirectory(Uni);
         }
 
         private static void Set(object target, string field, object value)
@@ -143,15 +145,28 @@ namespace SunWebExam.Tests
             return uad;
         }
 
-        private static void Passcode(string text)
+        /// <summary>Answers the next dialog once: fill runs from the dialog's own loop (so that its message
+        /// boxes are answered too), then a dialog still open is cancelled.</summary>
+        private static void Answer(Action<Form> fill)
         {
             Ui.OnModal = f =>
             {
-                Ui.OnModal = g => g.DialogResult = DialogResult.Cancel;
+                Ui.OnModal = g => { };
+                f.BeginInvoke((MethodInvoker)delegate
+                {
+                    fill(f);
+                    if (f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel;
+                });
+            };
+        }
+
+        private static void Passcode(string text)
+        {
+            Answer(f =>
+            {
                 Ui.Get<TextBox>(f, "txtPass").Text = text;
                 Ui.Click(f, "btnOK_Click");
-                if (f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel;
-            };
+            });
         }
 
         private int Count(string sql)
@@ -179,15 +194,13 @@ namespace SunWebExam.Tests
         public void WrongRegistrationCodeIsRefused()
         {
             DialogResult afterClick = DialogResult.Abort;
-            Ui.OnModal = f =>
+            Answer(f =>
             {
-                Ui.OnModal = g => { };
                 Ui.Get<TextBox>(f, "txtProductID").Text = "T7PRODUCT";
                 Ui.Get<TextBox>(f, "txtRegistCode").Text = "T7WRONG";
                 Ui.Click(f, "btnRegist_Click");
                 afterClick = f.DialogResult;
-                f.DialogResult = DialogResult.Cancel;
-            };
+            });
             using (FmMain main = new FmMain())
                 Ui.Click(main, "menuRegist_Click");
             Assert.Equal(DialogResult.None, afterClick);
@@ -209,6 +222,7 @@ namespace SunWebExam.Tests
                 Assert.Equal(new[] { "考生信息", "考试信息", "试卷信息", "试题库" }.OrderBy(t => t), Ui.Get<ListView>(form, "lvServer").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
                 Assert.False(Ui.Get<bool>(form, "IsPass"));
 
+                form.Show();
                 lvMsg.Items[0].Selected = true;
                 Ui.Click(form, "miSee_Click");
                 Assert.Equal("考试通知", Ui.Get<RichTextBox>(form, "richTextBox1").Text);
@@ -268,7 +282,6 @@ namespace SunWebExam.Tests
         [Fact]
         public void DownloadPapersFetchesThePaperFiles()
         {
-            if (Directory.Exists(Uni)) Directory.Delete(Uni, true);
             using (FmSystemFTP form = new FmSystemFTP())
             {
                 Ftp(form);
@@ -281,8 +294,6 @@ namespace SunWebExam.Tests
         [Fact]
         public void DownloadBanksFetchesTheBanksOfTheDownloadedExams()
         {
-            if (Directory.Exists(Uni)) Directory.Delete(Uni, true);
-            Directory.CreateDirectory(Uni);
             File.Copy(Path.Combine(centre.Local, "ks_ksxx.xml"), Path.Combine(Uni, "ks_ksxx.xml"));
             using (FmSystemFTP form = new FmSystemFTP())
             {
@@ -338,8 +349,6 @@ namespace SunWebExam.Tests
         [Fact]
         public void LocalFolderDownloadExamInfoCopiesAndUnpacks()
         {
-            if (Directory.Exists(Uni)) Directory.Delete(Uni, true);
-            Directory.CreateDirectory(Uni);
             using (FmSystemFTP form = new FmSystemFTP())
             {
                 Local(form, centre.Local);
