@@ -1,4 +1,12 @@
-// SKELETON (issue 10 replaces it)
+// Stand-in for Excel automation (COM, the old root namespace `Excel` of the Excel interop) as 007
+// ExcelApp.doExport drives it: a new workbook has three sheets Sheet1..Sheet3, Cells[r,c] takes a
+// value (a leading ' marks text and is not stored, other numeric text becomes a number, as Excel
+// does), and _SaveAs writes the sheet's workbook as an Excel 97-2003 .xls file, through NPOI.
+using System.Collections.Generic;
+using System.IO;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+
 namespace Excel
 {
     public class Application
@@ -6,17 +14,71 @@ namespace Excel
         public Workbooks Workbooks = new Workbooks();
         public void Quit() { }
     }
+
     public class Workbooks
     {
-        public Workbook this[int index] { get { return null; } }
-        public Workbook Add(object template) { return null; }
+        private List<Workbook> books = new List<Workbook>();
+        public Workbook this[int index] { get { return books[index - 1]; } }
+        public Workbook Add(object template)
+        {
+            Workbook book = new Workbook();
+            books.Add(book);
+            return book;
+        }
     }
-    public class Workbook { public Sheets Worksheets; }
-    public class Sheets { public object this[int index] { get { return null; } } }
+
+    public class Workbook
+    {
+        internal HSSFWorkbook Book = new HSSFWorkbook();
+        public Sheets Worksheets = new Sheets();
+        public Workbook()
+        {
+            for (int i = 1; i <= 3; i++)
+                Worksheets.Items.Add(new Worksheet(this, Book.CreateSheet("Sheet" + i)));
+        }
+    }
+
+    public class Sheets
+    {
+        internal List<Worksheet> Items = new List<Worksheet>();
+        public object this[int index] { get { return Items[index - 1]; } }
+    }
+
     public class Worksheet
     {
-        public Cells Cells = new Cells();
-        public void _SaveAs(string file, object a, object b, object c, object d, object e, object f, object g, object h) { }
+        private Workbook book;
+        public Cells Cells;
+        internal Worksheet(Workbook book, ISheet sheet)
+        {
+            this.book = book;
+            Cells = new Cells(sheet);
+        }
+        public void _SaveAs(string file, object a, object b, object c, object d, object e, object f, object g, object h)
+        {
+            using (FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write))
+                book.Book.Write(fs);
+        }
     }
-    public class Cells { public object this[int row, int column] { get { return null; } set { } } }
+
+    public class Cells
+    {
+        private ISheet sheet;
+        internal Cells(ISheet sheet) { this.sheet = sheet; }
+        public object this[int row, int column]
+        {
+            set
+            {
+                IRow r = sheet.GetRow(row - 1) ?? sheet.CreateRow(row - 1);
+                ICell c = r.GetCell(column - 1) ?? r.CreateCell(column - 1);
+                string text = value == null ? "" : value.ToString();
+                double number;
+                if (text.StartsWith("'"))
+                    c.SetCellValue(text.Substring(1));
+                else if (double.TryParse(text, out number))
+                    c.SetCellValue(number);
+                else
+                    c.SetCellValue(text);
+            }
+        }
+    }
 }

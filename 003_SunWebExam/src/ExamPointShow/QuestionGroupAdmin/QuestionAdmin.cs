@@ -169,6 +169,9 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
 
 		public QuestionAdmin(string questionGroupID)
 		{
+			// The list reads the database through Access.strConnn, so it gets the same connection
+			// string as the bank list, as in QuestionAdminEdit.
+			Sun.WebExam.DataAccess.Access.strConnn = LocalDb.strConn;
 			questionGroup = questionGroupID;
 			InitializeComponent();
 		}
