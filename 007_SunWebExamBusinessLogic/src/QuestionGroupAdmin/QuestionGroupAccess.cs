@@ -181,10 +181,10 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 						string FilePath =  qu.imagePath.Trim();
 						if(FilePath.Trim().Length != 0 )
 						{
-							// A bare file name (no backslash) is taken to already live in this
+							// A bare file name (no folder separator) is taken to already live in this
 							// group's folder under the currently selected question id, so it is
 							// resolved to StartupPath\group\selectedID\name.
-							if(FilePath.IndexOf("\\") == -1)
+							if(FilePath.IndexOf(System.IO.Path.DirectorySeparatorChar) == -1)
 							{
 								FilePath = System.Windows.Forms.Application.StartupPath + "\\" +
 									QuestionGroupID.Trim()+ "\\" +
@@ -192,7 +192,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 									qu.imagePath.Trim();
 							}
 						}
-						string strFileName = StringHelper.StringHelper.GetIndexOfLastString(qu.imagePath.Trim(),"\\");
+						string strFileName = StringHelper.StringHelper.GetIndexOfLastString(qu.imagePath.Trim(),System.IO.Path.DirectorySeparatorChar.ToString());
 						qu.imagePath = strFileName;
 						// When the image file cannot be found the question is still inserted, but
 						// with an empty image path.
@@ -231,7 +231,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 				string FilePath =  qu.imagePath.Trim();
 				if(FilePath.Trim().Length != 0 )
 				{
-					if(FilePath.IndexOf("\\") == -1)
+					if(FilePath.IndexOf(System.IO.Path.DirectorySeparatorChar) == -1)
 					{
 						
 						FilePath = System.Windows.Forms.Application.StartupPath + "\\" +
@@ -240,7 +240,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 							qu.imagePath.Trim();
 					}
 				}
-				string strFileName = StringHelper.StringHelper.GetIndexOfLastString(qu.imagePath.Trim(),"\\");
+				string strFileName = StringHelper.StringHelper.GetIndexOfLastString(qu.imagePath.Trim(),System.IO.Path.DirectorySeparatorChar.ToString());
 				qu.imagePath = strFileName;
 				if(!System.IO.File.Exists(FilePath.Trim()))
 				{
@@ -301,9 +301,9 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 				{
 					//*检查换路径的时候需要除掉开始的文件夹名称*
 					string strText = qu.imagePath.Trim();
-					// Only a path containing a backslash means a newly chosen file; a bare name is
+					// Only a path containing a folder separator means a newly chosen file; a bare name is
 					// the existing file and is kept as it is.
-					if(strText.Split('\\').Length > 1)
+					if(strText.Split(System.IO.Path.DirectorySeparatorChar).Length > 1)
 					{
 						string strTempName = "";
 						if(System.IO.File.Exists(qu.imagePath.Trim()))
@@ -316,7 +316,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 							if(System.IO.Directory.Exists(strFilePath)) System.IO.Directory.Delete(strFilePath,true);
 
 							//*获得被修改后的文件新路径
-							strTempName = StringHelper.StringHelper.GetIndexOfLastString(qu.imagePath.Trim(),"\\");						
+							strTempName = StringHelper.StringHelper.GetIndexOfLastString(qu.imagePath.Trim(),System.IO.Path.DirectorySeparatorChar.ToString());						
 
 							//*文件拷贝到相应的目录*
 							CopyFile(qu.imagePath.Trim(),strFilePath + "\\" + strTempName.Trim());					

@@ -471,7 +471,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
                     //产生路径及拷贝源
                     if (dr[0]["TP"].ToString().Trim() != "" | dr[0]["TX"].ToString().Trim() == "5")
                     {
-                        string pathjt = strPathJoin.Substring(0, strPathJoin.LastIndexOf("\\")) + "\\souseFile\\" + dr[0]["TH"].ToString().Trim();
+                        string pathjt = Path.GetDirectoryName(strPathJoin) + "\\souseFile\\" + dr[0]["TH"].ToString().Trim();
                         string pathmb = Application.StartupPath + "\\" + QuestionGroupIDName + "\\" + vv.ToString().Trim();
                         if (Directory.Exists(pathjt))//检测源路径文件夹是否存在
                         {
@@ -653,7 +653,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
                 th1.Start();
                 Tform.groupBox1.Enabled = false;
                 Tform.grpOperate.Enabled = false;
-                ExcelHelper.ExcelApp.doExport(Pathh + "\\" + StringHelper.StringHelper.GetIndexOfLastString(Fname, @"\"), dtT);
+                ExcelHelper.ExcelApp.doExport(Pathh + "\\" + Path.GetFileName(Fname), dtT);
                 if (th1.ThreadState != ThreadState.Aborted | th1.ThreadState != ThreadState.Stopped)
                     th1.Abort();
                 Tform.pb.Value = Tform.pb.MaxValue;
