@@ -12,8 +12,10 @@ using Xunit;
 namespace SunWebExam.Tests
 {
     /// <summary>题库管理 (QuestionStoreroom) and the questions of a bank (QuestionAdmin), on banks 9101.. the tests make.</summary>
-    public class QuestionBankTests
+    public class QuestionBankTests : IDisposable
     {
+        QuestionStoreroom qs;
+
         static DataTable Query(string sql)
         {
             return Access.ExecDataSet(LocalDb.strConn, sql).Tables[0];
@@ -25,8 +27,9 @@ namespace SunWebExam.Tests
         }
 
         /// <summary>Removes what an earlier run left of these banks, then opens 题库管理 from FmMain's menu.</summary>
-        static QuestionStoreroom Open(params string[] banks)
+        QuestionStoreroom Open(params string[] banks)
         {
+            Dispose();
             Ui.Arm();
             foreach (string id in banks)
             {
@@ -35,14 +38,18 @@ namespace SunWebExam.Tests
                 if (Directory.Exists(Dir(id))) Directory.Delete(Dir(id), true);
             }
             Ui.Click(new FmMain(), "menuQuestionStoreroom_Click");
-            return QuestionStoreroom.qs;
+            return qs = QuestionStoreroom.qs;
         }
 
-        static void Close(Form form)
+        /// <summary>Closes the windows (the bank list shows FmMain again when it goes, even from the finalizer).</summary>
+        public void Dispose()
         {
-            if (form != QuestionStoreroom.qs) form.Dispose();
-            QuestionStoreroom.qs.Dispose();
+            if (qs == null) return;
+            if (qs.qa != null) qs.qa.Dispose();
+            if (qs.qgc != null) qs.qgc.Dispose();
+            qs.Dispose();
             FmMain.TheMain.Dispose();
+            qs = null;
         }
 
         /// <summary>新建题库: the dialog takes the number and the name.</summary>
@@ -66,9 +73,7 @@ namespace SunWebExam.Tests
 
         static void Row(string bank, string text, string type, string ken, string grade, string image, string answer)
         {
-            Access.ExecNonQuery(LocalDb.strConn, "insert into [ST_TK_" + bank + "](TMMS,XX1,XX2,XX3,XX4,TX,ZSD,NYD,TP,DA) values(?,'甲','乙','丙','丁',?,?,?,?,?)",
-                new System.Data.OleDb.OleDbParameter("@a", text), new System.Data.OleDb.OleDbParameter("@b", type), new System.Data.OleDb.OleDbParameter("@c", ken),
-                new System.Data.OleDb.OleDbParameter("@d", grade), new System.Data.OleDb.OleDbParameter("@e", image), new System.Data.OleDb.OleDbParameter("@f", answer));
+            Access.ExecNonQuery(LocalDb.strConn, "insert into [ST_TK_" + bank + "](TMMS,XX1,XX2,XX3,XX4,TX,ZSD,NYD,TP,DA) values('" + string.Join("','", text, "甲", "乙", "丙", "丁", type, ken, grade, image, answer) + "')");
         }
 
         static string LastTH(string bank)
@@ -81,6 +86,7 @@ namespace SunWebExam.Tests
         {
             Pick(qs, id);
             Ui.Click(qs, "btnQuestionGroupEnter_Click");
+            Ui.Call(qs.qa, "qgSingle_MouseEnter", qs.qa.qgSingle, EventArgs.Empty);
             return qs.qa;
         }
 
@@ -115,7 +121,7 @@ namespace SunWebExam.Tests
         [Fact]
         public void CreatedBankIsStoredAndListedAsATile()
         {
-            QuestionStoreroom qs = Open("9101");
+            Open("9101");
             QuestionGroupCreate dialog = new QuestionGroupCreate();
             dialog.txtQuestionGroupID.Text = "9101";
             Ui.Click(dialog, "btnOK_Click");
@@ -124,30 +130,27 @@ namespace SunWebExam.Tests
             Create(qs, "9101", "T10新建");
             Assert.Equal("T10新建", Query("select MC from ST_TKXX where DM='9101'").Rows[0][0]);
             Assert.Equal(0, Query("select * from [ST_TK_9101]").Rows.Count);
-            Close(qs);
 
-            qs = Open();
+            Open();
             Assert.NotNull(qs.questionGroupAdminSet1.panel1.Controls["Question:9101"]);
             Assert.Contains("T10新建", Ui.Get<RichTextBox>(qs, "lbQuestionGroupName").Text);
-            Close(qs);
         }
 
         [Fact]
         public void RenameChangesTheSelectedBanksName()
         {
-            QuestionStoreroom qs = Open("9102");
+            Open("9102");
             Create(qs, "9102", "T10旧名");
             Pick(qs, "9102");
             qs.txtQuestionGroupName.Text = "T10新名";
             Ui.Click(qs, "btnQuestionGroupUpdate_Click");
             Assert.Equal("T10新名", Query("select MC from ST_TKXX where DM='9102'").Rows[0][0]);
-            Close(qs);
         }
 
         [Fact]
         public void DeleteRemovesTheBankItsTablesAndFolder()
         {
-            QuestionStoreroom qs = Open("9103");
+            Open("9103");
             Create(qs, "9103", "T10删除");
             Directory.CreateDirectory(Path.Combine(Dir("9103"), "1"));
             Pick(qs, "9103");
@@ -155,13 +158,12 @@ namespace SunWebExam.Tests
             Assert.Equal(0, Query("select * from ST_TKXX where DM='9103'").Rows.Count);
             Assert.ThrowsAny<Exception>(() => Query("select * from [ST_TK_9103]"));
             Assert.False(Directory.Exists(Dir("9103")));
-            Close(qs);
         }
 
         [Fact]
         public void BankUsedByATemplateAndTheBuiltInBanksAreNotRemoved()
         {
-            QuestionStoreroom qs = Open("9104");
+            Open("9104");
             Create(qs, "9104", "T10在用");
             Access.ExecNonQuery(LocalDb.strConn, "delete from KS_SJMB where MBID='9104'");
             Access.ExecNonQuery(LocalDb.strConn, "insert into KS_SJMB(MBID,MBMC,TKH,ZFS,MBLX,ZSD) values('9104','T10模板','9104','100','0','2')");
@@ -174,13 +176,12 @@ namespace SunWebExam.Tests
             Pick(qs, "1");
             Assert.False(qs.btnQuestionGroupDel.Enabled);
             Assert.False(qs.btnQuestionGroupUpdate.Enabled);
-            Close(qs);
         }
 
         [Fact]
         public void AddedQuestionIsStoredWithItsImageAndListed()
         {
-            QuestionStoreroom qs = Open("9105");
+            Open("9105");
             Create(qs, "9105", "T10添加");
             QuestionAdmin qa = Enter(qs, "9105");
             Assert.Equal("9105", QuestionAdmin.questionGroup);
@@ -202,13 +203,12 @@ namespace SunWebExam.Tests
             Assert.Equal("T10题目|一|二|1|2|1|t10.png|B", string.Join("|", row["TMMS"], row["XX1"], row["XX2"], row["TX"], row["ZSD"], row["NYD"], row["TP"], row["DA"]));
             Assert.True(File.Exists(Path.Combine(Dir("9105"), row["TH"] + "/t10.png")));
             Assert.Equal("T10题目", qa.qgSingle.Items[0].SubItems[2].Text);
-            Close(qa);
         }
 
         [Fact]
         public void UpdateChangesTheSelectedJudgeQuestion()
         {
-            QuestionStoreroom qs = Open("9106");
+            Open("9106");
             Create(qs, "9106", "T10修改");
             Row("9106", "T10对错", "3", "1", "0", "", "1");
             QuestionAdmin qa = Enter(qs, "9106");
@@ -225,13 +225,12 @@ namespace SunWebExam.Tests
             DataRow row = Query("select * from [ST_TK_9106]").Rows[0];
             Assert.Equal("T10改过|0|1", string.Join("|", row["TMMS"], row["DA"], row["ZSD"]));
             Assert.Equal("错", qa.qgSingle.Items[0].SubItems[3].Text);
-            Close(qa);
         }
 
         [Fact]
         public void DeleteRemovesTheSelectedQuestionsAndTheirFiles()
         {
-            QuestionStoreroom qs = Open("9107");
+            Open("9107");
             Create(qs, "9107", "T10删题");
             Row("9107", "T10一", "1", "2", "0", "p.png", "A");
             Directory.CreateDirectory(Path.Combine(Dir("9107"), LastTH("9107")));
@@ -248,13 +247,12 @@ namespace SunWebExam.Tests
             }
             Assert.Equal(0, Query("select * from [ST_TK_9107]").Rows.Count);
             Assert.Empty(Directory.GetDirectories(Dir("9107")));
-            Close(qa);
         }
 
         [Fact]
         public void SearchFindsQuestionsByNumberAndByText()
         {
-            QuestionStoreroom qs = Open("9108");
+            Open("9108");
             Create(qs, "9108", "T10查找");
             Row("9108", "T10苹果", "1", "2", "0", "", "A");
             Row("9108", "T10香蕉", "1", "2", "0", "", "A");
@@ -267,13 +265,12 @@ namespace SunWebExam.Tests
             Get<TextBox>(qa, "txtQuestionSelectName").Text = "苹果";
             Assert.Equal(2, qa.qgSingle.Items.Count);
             Assert.Equal("T10苹果派", qa.qgSingle.Items[1].SubItems[2].Text);
-            Close(qa);
         }
 
         [Fact]
         public void FilterListsQuestionsOfTheChosenDifficultyAndTopic()
         {
-            QuestionStoreroom qs = Open("9109");
+            Open("9109");
             Create(qs, "9109", "T10筛选");
             Row("9109", "T10易Word", "1", "2", "0", "", "A");
             Row("9109", "T10难Word", "1", "2", "2", "", "A");
@@ -286,13 +283,12 @@ namespace SunWebExam.Tests
             Get<RadioButton>(qa, "rbWord").Checked = true;
             Assert.Equal(1, qa.qgSingle.Items.Count);
             Assert.Equal("T10难Word", qa.qgSingle.Items[0].SubItems[2].Text);
-            Close(qa);
         }
 
         [Fact]
         public void CutMovesTheQuestionToTheOtherBank()
         {
-            QuestionStoreroom qs = Open("9110", "9111");
+            Open("9110", "9111");
             Create(qs, "9110", "T10移出");
             Create(qs, "9111", "T10移入");
             Row("9110", "T10搬走", "1", "2", "1", "p.png", "C");
@@ -308,13 +304,12 @@ namespace SunWebExam.Tests
             DataRow row = Query("select * from [ST_TK_9111]").Rows[0];
             Assert.Equal("T10搬走|C|p.png", string.Join("|", row["TMMS"], row["DA"], row["TP"]));
             Assert.True(File.Exists(Path.Combine(Dir("9111"), row["TH"] + "/p.png")));
-            Close(qa);
         }
 
         [Fact]
         public void ExportedBankImportsIntoANewBankWithTheSameQuestions()
         {
-            QuestionStoreroom qs = Open("9112", "9113");
+            Open("9112", "9113");
             Create(qs, "9112", "T10导出");
             Row("9112", "T10选择", "1", "2", "0", "p.png", "D");
             Directory.CreateDirectory(Path.Combine(Dir("9112"), LastTH("9112")));
@@ -353,7 +348,6 @@ namespace SunWebExam.Tests
             Assert.True(File.Exists(Path.Combine(Dir("9113"), first["TH"] + "/p.png")));
             Assert.True(File.Exists(Path.Combine(Dir("9113"), second["TH"] + "/a.doc")));
             Directory.Delete(folder, true);
-            Close(qs.qgc);
         }
     }
 }
