@@ -41,7 +41,7 @@ namespace SunWebExam.Tests
             return qs = QuestionStoreroom.qs;
         }
 
-        /// <summary>Closes the windows (the bank list shows FmMain again when it goes, even from the finalizer).</summary>
+        /// <summary>Closes the windows, so that no bank list is left to the finalizer (its Dispose shows FmMain.TheMain again).</summary>
         public void Dispose()
         {
             if (qs == null) return;
