@@ -136,13 +136,12 @@ namespace SunWebExam.Tests
         }
 
         /// <summary>What 连接本地文件夹 does once the licence is read and the folder is chosen.</summary>
-        private UpAndDown Local(Form form, string folder)
+        private void Local(Form form, string folder)
         {
             UpAndDown uad = Ui.Get<UpAndDown>(form, "uad");
             Set(form, "LocalPath", folder);
             Set(form, "IsPass", uad.ImportXX_KDXXFromXml(folder));
             uad.ShowCouldDownFiles(Ui.Get<ListView>(form, "lvServer"), folder);
-            return uad;
         }
 
         /// <summary>Answers the next dialog once: fill runs from the dialog's own loop (so that its message
