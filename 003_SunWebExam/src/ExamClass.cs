@@ -271,11 +271,9 @@ namespace Sun.WebExam
         {
             for (int i = 0; i < ExamID.Length; i++)
             {
-                // KSH is compared as a number here, unlike the quoted comparisons elsewhere in
-                // this class.
-                string[] strSql ={ "delete from KS_KSXX where KSH = " + SqlNumber(ExamID[i]),
-                               "delete from KS_KCSJ where KSH = " + SqlNumber(ExamID[i]),
-                               "update XS_KSXX set KSH=null,KCH=null,KCMC=null,KC=null,ZWH=null where KSH = " + SqlNumber(ExamID[i]) 
+                string[] strSql ={ "delete from KS_KSXX where KSH = '" + SqlText(ExamID[i]) + "'",
+                               "delete from KS_KCSJ where KSH = '" + SqlText(ExamID[i]) + "'",
+                               "update XS_KSXX set KSH=null,KCH=null,KCMC=null,KC=null,ZWH=null where KSH = '" + SqlText(ExamID[i]) + "'"
                              };
 
                 ldb.ExecCommand(strSql);

@@ -28,8 +28,7 @@ namespace Sun.WebExam.DataAccess.ExamInfoAccess
             if (drs.Length != 0)
             {
                 string[] IDA = new string[1];
-                // The ID is passed unquoted here, unlike the Access store, so DeleteArrayID works
-                // on the raw value.
+                // The ID is passed unquoted, so DeleteArrayID works on the raw value.
                 IDA[0] = eie.ExamInfoID.Trim() ;
                 this.ExamInfoDelete(IDA);
                 this.ExamInfoAdd(eie);

@@ -29,9 +29,7 @@ namespace Sun.WebExam.DataAccess.ExamInfoAccess
             if (drs.Length != 0)
             {
                 string[] IDA = new string[1];
-                // The ID is wrapped in single quotes here, unlike the SQL Server store, so
-                // DeleteArrayID receives it already quoted.
-                IDA[0] = "'" + eie.ExamInfoID.Trim() + "'";
+                IDA[0] = eie.ExamInfoID.Trim();
                 this.ExamInfoDelete(IDA);
                 this.ExamInfoAdd(eie);
                 return;

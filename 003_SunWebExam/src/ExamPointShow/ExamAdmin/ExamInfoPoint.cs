@@ -698,9 +698,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 				string[] split=new string[lvExamInfo.SelectedItems.Count];
 				for(int i=0;i<lvis.Length;i++) 
 				{
-					// Each ID is wrapped in single quotes, so the array can be used directly as
-					// SQL literal values by DeleteExam through IDA.
-					split[i]="'"+lvis[i].SubItems[0].Text+"'";
+					split[i]=lvis[i].SubItems[0].Text;
 				}
 				return split;
 			}

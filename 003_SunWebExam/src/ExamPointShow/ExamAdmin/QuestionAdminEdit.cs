@@ -324,7 +324,6 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
             this.qgSingle.TabIndex = 25;
             this.qgSingle.View = System.Windows.Forms.View.Details;
             this.qgSingle.SelectedIndexChanged += new System.EventHandler(this.qgSingle_SelectedIndexChanged);
-            this.qgSingle.MouseDown += new MouseEventHandler(this.qgSingle_MouseDown);
             this.qgSingle.MouseEnter += new System.EventHandler(this.qgSingle_MouseEnter);
             // 
             // gbOperation
@@ -1582,12 +1581,12 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 				txtImageJudge.Text=dr["TP"].ToString().Trim();
 				try
 				{
-					// Answer 0 selects "对" and 1 selects "错". Any other number, or text that does
+					// Answer 1 selects "对" and 0 selects "错". Any other number, or text that does
 					// not parse, leaves the previous selection in place.
 					int tp=int.Parse(dr["DA"].ToString().Trim());
-					if(tp==0)
+					if(tp==1)
 						cbSolutionJudge.SelectedIndex=0;
-					else if(tp==1)
+					else if(tp==0)
 						cbSolutionJudge.SelectedIndex=1;
 				}
 				catch
@@ -1990,8 +1989,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 		private void qgSingle_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 
-			// The context menu must have at least three items. Items 1 and 2 are enabled only
-			// while a row is selected.
+			// Not wired: the picker's Copy menu has no items, as copy and cut are QuestionAdmin's.
 			if((int)e.Button==(int)MouseButtons.Right)
 			{
 				if(this.qgSingle.SelectedItems.Count==0)
