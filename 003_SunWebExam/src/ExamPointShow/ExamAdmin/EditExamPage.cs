@@ -1272,7 +1272,11 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
                     if (thspb.ThreadState == ThreadState.Running) thspb.Abort();
                     this.Enabled = true;
                     plpg.Visible = false;
-                    System.Diagnostics.Process.Start(sfd.FileName);
+                    // Mono 6.8 hands no document to xdg-open by itself (it throws), so it is named there.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        System.Diagnostics.Process.Start("xdg-open", "\"" + sfd.FileName + "\"");
+                    else
+                        System.Diagnostics.Process.Start(sfd.FileName);
                     this.TopMost = true;
                 }
                 thword.Abort();

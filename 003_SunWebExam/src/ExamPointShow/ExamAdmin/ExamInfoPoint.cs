@@ -833,8 +833,9 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 		{
             string examMark = drE["ZFS"].ToString().Trim();
 			txtExamInfoName.Text=drE["KSMC"].ToString().Trim();
-            dtpExamInfoStartTime.Text = drE["KSRQ"].ToString().Trim();
-            dtpExamInfoStopTime.Text = drE["JSRQ"].ToString().Trim();
+            // Value, not Text: Mono's picker reads Text only in its custom format.
+            dtpExamInfoStartTime.Value = Convert.ToDateTime(drE["KSRQ"]);
+            dtpExamInfoStopTime.Value = Convert.ToDateTime(drE["JSRQ"]);
 			txtExamInfoTimeLenght.Text=drE["KSSJ"].ToString().Trim();
 			// DLFS and CJFS are stored as the index of the matching combo item: 0, 1 or 2 for
 			// login type, and 0 or 1 for how papers are produced.
