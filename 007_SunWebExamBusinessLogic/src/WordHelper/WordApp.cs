@@ -56,14 +56,15 @@ namespace Sun.WebExam.BusinessLogic.WordHelper
             if (ext == ".jpg" || ext == ".jpeg") type = (int)PictureType.JPEG;
             else if (ext == ".gif") type = (int)PictureType.GIF;
             else if (ext == ".bmp") type = (int)PictureType.BMP;
+            // Read through managed IO (MONO_IOMAP maps the "\\" paths there, not in GDI+); sizes in EMU.
+            byte[] data = File.ReadAllBytes(path);
             int width, height;
-            using (Image img = Image.FromFile(path))
+            using (Image img = Image.FromStream(new MemoryStream(data)))
             {
                 width = img.Width * 9525;
                 height = img.Height * 9525;
             }
-            using (FileStream fs = File.OpenRead(path))
-                GetParagraph().CreateRun().AddPicture(fs, type, Path.GetFileName(path), width, height);
+            GetParagraph().CreateRun().AddPicture(new MemoryStream(data), type, Path.GetFileName(path), width, height);
         }
 
         public void SaveAs(string path)

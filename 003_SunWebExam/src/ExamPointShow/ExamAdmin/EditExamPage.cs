@@ -792,8 +792,9 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
                 // "85" show "15 分". btnAddQ_Click parses this label text back, so the " 分" suffix
                 // format matters.
                 lbCouMark.Text = (Convert.ToDouble(examPageEntity.ExamPageMark.Trim()) - Convert.ToDouble(examPageEntity.ExamPageCouMark.Trim())).ToString() + " 分";
-                trExamPageEdit.ExpandAll();
                 SetThisTextFontEntity();
+                // After the fonts: Mono's ExpandAll may select a node, whose AfterSelect reads Tfec.
+                trExamPageEdit.ExpandAll();
             }
             else
             {
