@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -31,10 +33,10 @@ namespace SunWebExam.Tests
             QuestionGroupDataAccessAccess qg = new QuestionGroupDataAccessAccess(LocalDb.strConn);
             qg.QuestionGroupDelete(int.Parse(Bank));
             qg.QuestionGroupInsert(new Sun.WebExam.BusinessEntity.QuestionGroupAdmin.QuestionGroupEntity { questionGroupID = int.Parse(Bank), questionGroupName = "T12题库" });
-            // six easy Word single-choice questions and two easy Word true/false ones
+            // six easy Word single-choice questions and two easy Word true/false ones with a picture
             for (int i = 1; i <= 8; i++)
                 Sql("insert into [ST_TK_" + Bank + "](TMMS,XX1,XX2,XX3,XX4,TX,ZSD,NYD,TP,DA) values(?,?,?,?,?,?,?,?,?,?)",
-                    "T12题目" + i, "甲", "乙", "丙", "丁", i <= 6 ? "1" : "3", "2", "0", "", i <= 6 ? "A" : "1");
+                    "T12题目" + i, "甲", "乙", "丙", "丁", i <= 6 ? "1" : "3", "2", "0", i <= 6 ? "" : "t12.png", i <= 6 ? "A" : "1");
             foreach (DataRow r in Query("select MBID from KS_SJMB where MBMC like 'T12%'").Rows)
             {
                 Sql("delete from KS_SJXQ where SJH in (select SJH from KS_SJ where MBID=?)", r[0].ToString());
@@ -183,8 +185,9 @@ namespace SunWebExam.Tests
             Ui.Click(c, "button1_Click");
 
             Assert.Equal(3, Query("select SJH from KS_SJ where MBID=?", id).Rows.Count);
-            foreach (DataRow r in Query("select SJH from KS_SJ where MBID=?", id).Rows)
-                Assert.Equal(5, Query("select GTH from KS_SJXQ where SJH=?", r[0].ToString()).Rows.Count);
+            foreach (var p in c.examPageEntity)
+                for (int i = 0; i < p.Questions.Count; i++)
+                    Assert.NotEmpty(Query("select PTH from KS_SJXQ where SJH=? and GTH=? and FS=?", p.ExamPageID, p.Questions[i].GroupQuestionID, p.Questions[i].QuestionMark).Rows);
             Assert.Equal(3, Field<ListView>(c, "lvPage").Items.Count);
         }
 
@@ -192,6 +195,9 @@ namespace SunWebExam.Tests
         public void QuestionIsAddedToAPaperAndThePaperExportedToWord()
         {
             string id = MakeTemplate("T12模板戊");
+            foreach (DataRow r in Query("select TH from [ST_TK_" + Bank + "] where TX='3'").Rows)
+                using (Bitmap picture = new Bitmap(4, 3))
+                    picture.Save(Path.Combine(Directory.CreateDirectory(Path.Combine(Application.StartupPath, Bank, r[0].ToString())).FullName, "t12.png"), ImageFormat.Png);
             ConstitutesExamPageAccessLogic maker = new ConstitutesExamPageAccessLogic(LocalDb.strConn, id);
             new ExamPageAccessLogic(LocalDb.strConn).ExamPageAdmAdd(maker.ConstitutesExamPage(1)[0]);
             ConstitutesExamPagePoint c = OpenPapers(id);
@@ -200,6 +206,7 @@ namespace SunWebExam.Tests
             string sjh = papers.Items[0].Text;
             Ui.Click(c, "btnSelPage_Click");
             EditExamPage edit = Application.OpenForms.OfType<EditExamPage>().Single();
+            Assert.Equal(id, Field<Label>(edit, "lbmode").Text); // set last in its Load
 
             edit.txtAddQ.Text = "4";
             Ui.Click(edit, "btnAddQ_Click");
@@ -210,6 +217,7 @@ namespace SunWebExam.Tests
             free.Selected = true;
             Ui.Get<RadioButton>(pick, "rbAdd").Checked = true;
             Ui.Click(pick, "btnExec_Click");
+            Assert.True(pick.IsDisposed); // the picker closes once the paper is redrawn
             Assert.Equal(6, edit.examPageEntity.Questions.Count);
             DataRow added = Query("select TX,FS from KS_SJXQ where SJH=? and GTH=?", sjh, free.SubItems[0].Text).Rows[0];
             Assert.Equal("1 4", added[0] + " " + Convert.ToDouble(added[1]));
@@ -233,6 +241,7 @@ namespace SunWebExam.Tests
                 XWPFParagraph title = word.Paragraphs[0];
                 Assert.Equal("信息技术考试 隶书 24 CENTER", title.Text + " " + title.Runs[0].FontFamily + " " + title.Runs[0].FontSize + " " + title.Alignment);
                 Assert.Contains(free.SubItems[2].Text, string.Join("\n", word.Paragraphs.Select(p => p.Text)));
+                Assert.Equal(2, word.Paragraphs.SelectMany(p => p.Runs).Sum(r => r.GetEmbeddedPictures().Count)); // the true/false questions' pictures
             }
         }
 
