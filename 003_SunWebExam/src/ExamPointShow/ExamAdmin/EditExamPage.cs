@@ -792,8 +792,9 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
                 // "85" show "15 分". btnAddQ_Click parses this label text back, so the " 分" suffix
                 // format matters.
                 lbCouMark.Text = (Convert.ToDouble(examPageEntity.ExamPageMark.Trim()) - Convert.ToDouble(examPageEntity.ExamPageCouMark.Trim())).ToString() + " 分";
-                trExamPageEdit.ExpandAll();
                 SetThisTextFontEntity();
+                // After the fonts: Mono's ExpandAll may select a node, whose AfterSelect reads Tfec.
+                trExamPageEdit.ExpandAll();
             }
             else
             {
@@ -1272,7 +1273,11 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
                     if (thspb.ThreadState == ThreadState.Running) thspb.Abort();
                     this.Enabled = true;
                     plpg.Visible = false;
-                    System.Diagnostics.Process.Start(sfd.FileName);
+                    // Mono 6.8 hands no document to xdg-open by itself (it throws), so it is named there.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                        System.Diagnostics.Process.Start("xdg-open", "\"" + sfd.FileName + "\"");
+                    else
+                        System.Diagnostics.Process.Start(sfd.FileName);
                     this.TopMost = true;
                 }
                 thword.Abort();
