@@ -75,26 +75,21 @@ namespace SunWebExam.Tests
             return File.ReadAllBytes(file);
         }
 
+        /// <summary>Lets the window's thread run for count rounds of 30 ms.</summary>
+        static void Pump(int count, Func<bool> done = null)
+        {
+            for (int i = 0; i < count && (done == null || !done()); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(30); }
+        }
+
         /// <summary>Answers a file dialog with the name preset in it, a folder dialog with its SelectedPath,
-        /// a print dialog with the default printer.
-        /// Waits 10 ticks first: closing Mono's file dialog while it still makes thumbnails of the
-        /// pictures in its folder deadlocks.</summary>
+        /// a print dialog with the default printer. Waits first: closing Mono's file dialog while it
+        /// still makes thumbnails of the pictures in its folder deadlocks.</summary>
         static void Accept(Form f)
         {
-            f.Tag = (int)(f.Tag ?? 0) + 1;
-            if ((int)f.Tag < 10) return;
+            Pump(10);
             foreach (Control c in f.Controls)
                 if (c is Button && (c.Text == "Open" || c.Text == "Save" || c.Text == "OK")) { ((Button)c).PerformClick(); return; }
             f.DialogResult = DialogResult.OK;
-        }
-
-        /// <summary>Runs steps once on a modal window, after the tick that found it, so that the
-        /// windows they open are answered too.</summary>
-        static void Once(Form f, MethodInvoker steps)
-        {
-            if (f.Tag != null) return;
-            f.Tag = 0;
-            f.BeginInvoke(steps);
         }
 
         [Fact]
@@ -230,8 +225,7 @@ namespace SunWebExam.Tests
             Add("9500001", "张三", "95000001");
             Ui.Click(fm, "btnPrint_Click");
             Form print = Application.OpenForms.OfType<FmStudentInforPrint>().Last();
-            int ticks = 0;
-            Ui.OnModal = f => { if (Ui.Get<int>(print, "printPage") == 0 && ticks++ < 100) return; f.DialogResult = DialogResult.Cancel; };
+            Ui.OnModal = f => { Pump(100, () => Ui.Get<int>(print, "printPage") > 0); f.DialogResult = DialogResult.Cancel; };
             Ui.Click(print, "btnPreview_Click");
             Assert.True(Ui.Get<int>(print, "printPage") >= 1);
             Assert.Equal(Ui.Get<DataView>(print, "dv").Count, Ui.Get<int>(print, "printRow"));
@@ -245,7 +239,7 @@ namespace SunWebExam.Tests
         [Fact]
         public void ClassMaintenanceAddsRenamesDeletesAndRebinds()
         {
-            Ui.OnModal = f => Once(f, delegate
+            Ui.OnModal = f =>
             {
                 Ui.Get<TextBox>(f, "txtBH").Text = "T59";
                 Ui.Get<TextBox>(f, "txtBJMC").Text = "T5新班";
@@ -255,7 +249,7 @@ namespace SunWebExam.Tests
                 Ui.Get<TextBox>(f, "txtBH").Text = "T52";
                 Ui.Click(f, "btnDelete_Click");
                 Ui.Click(f, "btnExit_Click");
-            });
+            };
             Ui.Call(fm, "linkLabelClass_LinkClicked", null, null);
             Assert.Equal("T5改名", Q("select bjmc from xx_bj where bh='T59'"));
             Assert.Equal(0, Db.ExecScalar("select count(*) from xx_bj where bh='T52'"));
@@ -270,21 +264,18 @@ namespace SunWebExam.Tests
             Ui.OnModal = f =>
             {
                 if (!(f is FmImportStudentInfo)) { Accept(f); return; }
-                Once(f, delegate
+                Ui.Get<ComboBox>(f, "cbbType").SelectedIndex = type;
+                Ui.Get<OpenFileDialog>(f, "ofdImport").FileName = file;
+                Ui.Click(f, "btnBrowsing_Click");
+                Ui.Get<TextBox>(f, "txtTableName").Text = table;
+                string[] boxes = { "XJH", "XM", "XB", "BH", "ZKZH" };
+                for (int i = 0; i < boxes.Length; i++)
                 {
-                    Ui.Get<ComboBox>(f, "cbbType").SelectedIndex = type;
-                    Ui.Get<OpenFileDialog>(f, "ofdImport").FileName = file;
-                    Ui.Click(f, "btnBrowsing_Click");
-                    Ui.Get<TextBox>(f, "txtTableName").Text = table;
-                    string[] boxes = { "XJH", "XM", "XB", "BH", "ZKZH" };
-                    for (int i = 0; i < boxes.Length; i++)
-                    {
-                        Ui.Get<CheckBox>(f, "cb" + boxes[i]).Checked = names[i] != null;
-                        Ui.Get<TextBox>(f, "txt" + boxes[i]).Text = names[i];
-                    }
-                    Ui.Click(f, "btnImport_Click");
-                    f.DialogResult = DialogResult.OK;
-                });
+                    Ui.Get<CheckBox>(f, "cb" + boxes[i]).Checked = names[i] != null;
+                    Ui.Get<TextBox>(f, "txt" + boxes[i]).Text = names[i];
+                }
+                Ui.Click(f, "btnImport_Click");
+                f.DialogResult = DialogResult.OK;
             };
             Ui.Click(fm, "btnInput_Click");
         }
