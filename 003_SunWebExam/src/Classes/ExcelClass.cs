@@ -2,11 +2,11 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Xml;
-using Excel=Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 
 namespace Sun.WebExam.Classes
 {
+	using Excel=Microsoft.Office.Interop.Excel;//在命名空间内,不与007所用的根命名空间Excel冲突
 	/// <summary>
 	/// Opens one submitted workbook in Excel through COM interop, checks it step by step against
 	/// expected answers, and writes the score and feedback back into the exam XML.

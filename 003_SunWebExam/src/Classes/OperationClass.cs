@@ -16,12 +16,10 @@ namespace Sun.WebExam.Classes
     {
         #region window API
         //查找指定名字的窗口
-        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "FindWindow")]
-        private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+        private static IntPtr FindWindow(string lpClassName, string lpWindowName) { return Stubs.User32.FindWindow(lpClassName, lpWindowName); }
 
         //向程序发送消息
-        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "PostMessage")]
-        public static extern int PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+        public static int PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) { return Stubs.User32.PostMessage(hWnd, msg, wParam, lParam); }
 
         //消息头
         //点击右上角的X号，发送该消息
