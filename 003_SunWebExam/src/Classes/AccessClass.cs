@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Sun.WebExam.BusinessLogic;
 using Sun.WebExam.BusinessEntity;
+using Access = Microsoft.Office.Interop.Access;
 
 namespace Sun.WebExam.Classes
 {
@@ -22,6 +23,148 @@ namespace Sun.WebExam.Classes
         public AccessClass()
         {
             oAccess = new Access.ApplicationClass();
+        }
+
+        /// <summary>
+        /// 评判Access操作题:步骤40建数据库文件(CS1文件名),41建表(CS1表名),42建字段(CS1字段名,CS2数据类型,CS3字段大小),
+        /// 43录入一行数据(CS1为"字段=值,"的列表)。每步同分,写入DF和KSDA
+        /// </summary>
+        /// <param name="doc">考生答卷</param>
+        /// <param name="strParamValue">各步骤的参数CS1..CS8</param>
+        /// <param name="strCZM">各步骤的操作码</param>
+        /// <param name="count">题序</param>
+        /// <param name="strPath">考生该题的文件夹(以\结尾)</param>
+        public void OperationAccess(System.Xml.XmlDocument doc, string[,] strParamValue, string[] strCZM, int count, string strPath)
+        {
+            string strResult = null;
+            string strFile = "";
+            string strTable = "";
+            int i_right = 0;
+            try
+            {
+                for (int j = 0; j < strCZM.Length; j++)
+                {
+                    string strCode = strCZM[j].Substring(1, strCZM[j].Length - 1).Trim();
+                    bool flag = false;
+                    if (strCode.Equals("0"))
+                    {
+                        strFile = strPath + strParamValue[j, 0].Trim();
+                        if (!System.IO.File.Exists(strFile))
+                        {
+                            // 没有数据库文件,其余步骤都无法评判
+                            strResult += "错误:没有创建数据库文件" + strParamValue[j, 0].Trim() + "\n";
+                            break;
+                        }
+                        flag = true;
+                    }
+                    else if (strCode.Equals("1"))
+                    {
+                        strTable = strParamValue[j, 0].Trim();
+                        try
+                        {
+                            dsAccessData = this.AccessData(strTable, strFile);
+                            flag = true;
+                        }
+                        catch
+                        {
+                            dsAccessData = null;
+                        }
+                    }
+                    else if (strCode.Equals("2"))
+                        flag = this.JudgeColumn(strTable, strParamValue[j, 0].Trim(), strParamValue[j, 1].Trim(), strParamValue[j, 2].Trim());
+                    else if (strCode.Equals("3"))
+                        flag = this.JudgeRow(strTable, strParamValue[j, 0]);
+
+                    if (flag)
+                    {
+                        strResult += "操作正确\n";
+                        i_right++;
+                    }
+                    else if (!strCode.Equals("0"))
+                        strResult += "错误:第" + (j + 1).ToString() + "步操作不正确\n";
+                }
+
+                if (i_right > 0)
+                {
+                    float f = (float)i_right / (float)strCZM.Length * (float)Convert.ToDouble(doc.DocumentElement.ChildNodes[count].Attributes["FS"].Value);
+                    doc.DocumentElement.ChildNodes[count].Attributes["DF"].Value = f.ToString("f2");
+                    doc.DocumentElement.ChildNodes[count].Attributes["KSDA"].Value = strResult;
+                }
+                else
+                {
+                    doc.DocumentElement.ChildNodes[count].Attributes["DF"].Value = "0.00";
+                    doc.DocumentElement.ChildNodes[count].Attributes["KSDA"].Value = strResult;
+                }
+            }
+            finally
+            {
+                CloseAccess();
+            }
+        }
+
+        /// <summary>
+        /// 字段是否存在,数据类型(及文本字段的大小)是否正确
+        /// </summary>
+        private bool JudgeColumn(string strTable, string strColumn, string strType, string strSize)
+        {
+            if (dsAccessData == null || !dsAccessData.Tables[strTable].Columns.Contains(strColumn))
+                return false;
+            DataColumn dc = dsAccessData.Tables[strTable].Columns[strColumn];
+            string strTypeN = GetDataType(strType);
+            if (strTypeN != "" && dc.DataType.ToString() != strTypeN)
+                return false;
+            if (strType == "文本" && strSize != "" && dc.MaxLength.ToString() != strSize)
+                return false;
+            return true;
+        }
+
+        /// <summary>
+        /// 表中是否有一行,其各字段的值与"字段=值,"列表相同
+        /// </summary>
+        private bool JudgeRow(string strTable, string strValues)
+        {
+            if (dsAccessData == null)
+                return false;
+            foreach (DataRow dr in dsAccessData.Tables[strTable].Rows)
+            {
+                bool flag = true;
+                foreach (string strPair in strValues.Split(','))
+                {
+                    if (strPair.Trim() == "")
+                        continue;
+                    string strColumn = strPair.Substring(0, strPair.IndexOf('=')).Trim();
+                    string strWant = strPair.Substring(strPair.IndexOf('=') + 1).Trim();
+                    if (!dr.Table.Columns.Contains(strColumn))
+                        return false;
+                    string strValue = dr[strColumn].ToString().Trim();
+                    try
+                    {
+                        switch (dr.Table.Columns[strColumn].DataType.ToString())
+                        {
+                            case "System.Boolean":
+                                strWant = YN(strWant);
+                                break;
+                            case "System.Decimal":
+                                strValue = Money(strValue);
+                                strWant = Money(strWant);
+                                break;
+                            case "System.DateTime":
+                                strValue = GetDate(strValue);
+                                strWant = GetDate(Convert.ToDateTime(strWant).ToString());
+                                break;
+                        }
+                    }
+                    catch
+                    {
+                        flag = false;
+                    }
+                    if (strValue != strWant)
+                        flag = false;
+                }
+                if (flag)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
