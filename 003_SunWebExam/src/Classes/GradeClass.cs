@@ -344,8 +344,9 @@ namespace Sun.WebExam.Classes
 							{								
 								if(file.Name.Equals(strArry[j].Trim().ToLower()+".xml"))		//对比题库Xml
 								{
-                                    dsNew = crypt.ReadXml(strUniPath + file.Name);
-                                    dsNew.Tables[j].TableName = array[0][j].ToString().Trim();
+                                    DataTable tblTK = crypt.ReadXml(strUniPath + file.Name).Tables[0].Copy();
+                                    tblTK.TableName = array[0][j].ToString().Trim();
+                                    dsNew.Tables.Add(tblTK);
 									break;
 								}
 							}

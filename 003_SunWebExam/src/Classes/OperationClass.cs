@@ -187,15 +187,14 @@ namespace Sun.WebExam.Classes
                             foreach (FileInfo f in fInfo)
                             {
                                 // The file name must equal the lower-cased table name plus ".xml".
-                                // Each match replaces ds, so only the last matched file is
-                                // returned.
+                                // Each match adds the file's table to ds.
                                 if (f.Name.Equals(strCZT[i].Trim().ToLower() + ".xml"))
                                 {
-                                    ds = crypt.ReadXml(strUniPath + f.Name);
-                                    // Table i is renamed to the candidate number; this assumes the
-                                    // file has at least i+1 tables and reads array[0], so it only
-                                    // lines up when aKsh is array[0].
-                                    ds.Tables[i].TableName = array[0][i].ToString().Trim();
+                                    DataTable tblCZT = crypt.ReadXml(strUniPath + f.Name).Tables[0].Copy();
+                                    // The table is named after the exam number; this reads array[0],
+                                    // so it only lines up when aKsh is array[0].
+                                    tblCZT.TableName = array[0][i].ToString().Trim();
+                                    ds.Tables.Add(tblCZT);
                                 }
                             }
                         }

@@ -416,9 +416,10 @@ namespace Sun.WebExam.Forms
 							System.Windows.Forms.MessageBox.Show("评分完毕,共发生"+failGrad.ToString()+"个错误!");
 							this.rchDetail.Text+="以上共 "+failGrad.ToString()+" 个考生的评分出现异常!";
 							this.btnDetail.Visible=true;
-							// tblCj is attached to dsCj on each run. A second run in the same form
-							// would try to add a table that is already attached and throw.
-							dsCj.Tables.Add(tblCj);
+							// tblCj is attached to dsCj on the first run only, so a second run in the
+							// same form writes the file again.
+							if(tblCj.DataSet==null)
+								dsCj.Tables.Add(tblCj);
 							// The results file is named after the school code from GetXxdm, or
 							// "-1" if there is none. It is deleted first so that WriteXml always
 							// writes a new file.
@@ -427,7 +428,8 @@ namespace Sun.WebExam.Forms
 						}
 						else
 						{
-							dsCj.Tables.Add(tblCj);
+							if(tblCj.DataSet==null)
+								dsCj.Tables.Add(tblCj);
 							System.IO.File.Delete(System.Windows.Forms.Application.StartupPath+"\\UpLoad\\"+this.GetXxdm()+"temp.xml");
 							crypt.WriteXml(dsCj,System.Windows.Forms.Application.StartupPath+"\\UpLoad\\"+this.GetXxdm()+"temp.xml");
 							System.Windows.Forms.MessageBox.Show("评分完毕!");
@@ -1389,14 +1391,16 @@ namespace Sun.WebExam.Forms
 							System.Windows.Forms.MessageBox.Show("评分完毕,共发生"+failGrad.ToString()+"个错误!");
 							this.rchDetail.Text+="以上共 "+failGrad.ToString()+" 个考生的评分出现异常!";
 							this.btnDetail.Visible=true;
-							dsCj.Tables.Add(tblCj);
+							if(tblCj.DataSet==null)
+								dsCj.Tables.Add(tblCj);
 
 							System.IO.File.Delete(System.Windows.Forms.Application.StartupPath+"\\UpLoad\\"+this.GetXxdm()+"temp.xml");
 							crypt.WriteXml(dsCj,System.Windows.Forms.Application.StartupPath+"\\UpLoad\\"+this.GetXxdm()+"temp.xml");
 						}
 						else
 						{
-							dsCj.Tables.Add(tblCj);
+							if(tblCj.DataSet==null)
+								dsCj.Tables.Add(tblCj);
 
 							System.IO.File.Delete(System.Windows.Forms.Application.StartupPath+"\\UpLoad\\"+this.GetXxdm()+"temp.xml");
 							crypt.WriteXml(dsCj,System.Windows.Forms.Application.StartupPath+"\\UpLoad\\"+this.GetXxdm()+"temp.xml");
