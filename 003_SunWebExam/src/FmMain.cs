@@ -74,6 +74,7 @@ namespace Sun.WebExam
 			this.menuExam.MenuItems.Add("题库管理", new System.EventHandler(this.menuQuestionStoreroom_Click));
 			this.menuExam.MenuItems.Add("试卷模板", new System.EventHandler(this.menuExamPageMode_Click));
 			this.menuExam.MenuItems.Add("考试信息", new System.EventHandler(this.menuExamInfo_Click));
+			this.menuExam.MenuItems.Add("阅卷评分", new System.EventHandler(this.menuTestGrade_Click));
 			this.menuCenter.MenuItems.Add("导入考试文件", new System.EventHandler(this.menuSystemFTP_Click));
 			this.menuCenter.MenuItems.Add("导出考试文件", new System.EventHandler(this.menuSystemFTPOut_Click));
 			this.menuSystem.MenuItems.Add("数据初始化", new System.EventHandler(this.menuDataInitialize_Click));
@@ -147,6 +148,15 @@ namespace Sun.WebExam
 		private void menuExamInfo_Click(object sender, System.EventArgs e)
 		{
 			ShowModule(new ExamInfoPoint());
+		}
+
+		/// <summary>
+		/// 阅卷评分：模态显示（FmTestGrade 关闭时不恢复主窗体）。
+		/// </summary>
+		private void menuTestGrade_Click(object sender, System.EventArgs e)
+		{
+			using (Sun.WebExam.Forms.FmTestGrade fm = new Sun.WebExam.Forms.FmTestGrade())
+				fm.ShowDialog(this);
 		}
 
 		private void menuSystemFTP_Click(object sender, System.EventArgs e)
