@@ -113,7 +113,8 @@ namespace Sun.WebExam.Classes
             string strTypeN = GetDataType(strType);
             if (strTypeN != "" && dc.DataType.ToString() != strTypeN)
                 return false;
-            if (strType == "文本" && strSize != "" && dc.MaxLength.ToString() != strSize)
+            // 文本字段的大小(数据源报告了最大长度时)
+            if (strType == "文本" && strSize != "" && dc.MaxLength > 0 && dc.MaxLength.ToString() != strSize)
                 return false;
             return true;
         }
