@@ -1247,8 +1247,9 @@ namespace Sun.WebExam.Forms
 					}
 					pgbTitle.Value=0;
 				}
-				System.Windows.Forms.Application.DoEvents();
-				pgbTitle.Value+=1;
+				// 在界面线程上推进进度条(Windows下跨线程改控件本由界面线程执行;Mono下在工作线程上改会与界面的绘制冲突)
+				try{pgbTitle.Invoke(new System.Windows.Forms.MethodInvoker(delegate{pgbTitle.Value+=1;}));}
+				catch(System.InvalidOperationException){break;}
 			}
 		}
 
