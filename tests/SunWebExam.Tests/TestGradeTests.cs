@@ -46,7 +46,6 @@ namespace SunWebExam.Tests
         /// <summary>Exam T9 with its template, banks ST_TK_T9/ST_CZT_T9, and no candidates of its own yet.</summary>
         void MakeExam()
         {
-            Directory.CreateDirectory(Path.Combine(Root, "UpLoad"));
             if (Directory.Exists(Path.Combine(Root, "ExamPage", "T9")))
                 Directory.Delete(Path.Combine(Root, "ExamPage", "T9"), true);
             db.ExecCommand(new[] { "delete from xs_ksxx where ksh='T9'", "delete from ks_paper where ExamID='T9'", "delete from CJ_CJQD where KSH='T9'",
