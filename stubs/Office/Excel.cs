@@ -85,7 +85,7 @@ namespace Microsoft.Office.Interop.Excel
 	}
 
 	public class Chart { public XlChartType ChartType; }
-	public class Window { public bool DisplayGridlines; }
+	public class Window { public bool DisplayGridlines = true; }
 
 	public class Range
 	{
