@@ -698,9 +698,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 				string[] split=new string[lvExamInfo.SelectedItems.Count];
 				for(int i=0;i<lvis.Length;i++) 
 				{
-					// Each ID is wrapped in single quotes, so the array can be used directly as
-					// SQL literal values by DeleteExam through IDA.
-					split[i]="'"+lvis[i].SubItems[0].Text+"'";
+					split[i]=lvis[i].SubItems[0].Text;
 				}
 				return split;
 			}
@@ -835,8 +833,9 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 		{
             string examMark = drE["ZFS"].ToString().Trim();
 			txtExamInfoName.Text=drE["KSMC"].ToString().Trim();
-            dtpExamInfoStartTime.Text = drE["KSRQ"].ToString().Trim();
-            dtpExamInfoStopTime.Text = drE["JSRQ"].ToString().Trim();
+            // Value, not Text: Mono's picker reads Text only in its custom format.
+            dtpExamInfoStartTime.Value = Convert.ToDateTime(drE["KSRQ"]);
+            dtpExamInfoStopTime.Value = Convert.ToDateTime(drE["JSRQ"]);
 			txtExamInfoTimeLenght.Text=drE["KSSJ"].ToString().Trim();
 			// DLFS and CJFS are stored as the index of the matching combo item: 0, 1 or 2 for
 			// login type, and 0 or 1 for how papers are produced.
