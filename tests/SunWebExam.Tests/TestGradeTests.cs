@@ -49,9 +49,9 @@ namespace SunWebExam.Tests
             if (Directory.Exists(Path.Combine(Root, "ExamPage", "T9")))
                 Directory.Delete(Path.Combine(Root, "ExamPage", "T9"), true);
             db.ExecCommand(new[] { "delete from xs_ksxx where ksh='T9'", "delete from ks_paper where ExamID='T9'", "delete from CJ_CJQD where KSH='T9'",
-                "delete from ks_ksxx where ksh='T9'", "delete from ks_sjmb where mbid='T9'",
-                "insert into ks_ksxx (ksh,ksmc,mbid,tkh,zfs,qybz) values('T9','评分测试','T9','T9',100,'1')",
-                "insert into ks_sjmb (mbid,mbmc,tkh,zfs) values('T9','评分测试','T9',100)" });
+                "delete from ks_ksxx where ksh='T9'", "delete from ks_sjmb where mbid='9909'",
+                "insert into ks_ksxx (ksh,ksmc,mbid,tkh,zfs,qybz) values('T9','评分测试','9909','T9',100,'1')",
+                "insert into ks_sjmb (mbid,mbmc,tkh,zfs) values('9909','评分测试','T9',100)" });
             TryExec("drop table ST_TK_T9");
             TryExec("drop table ST_CZT_T9");
             db.ExecCommand("create table ST_TK_T9 (TH INTEGER,DA text(200),XX1 text(200),XX2 text(200),XX3 text(200),XX4 text(200))");
@@ -63,6 +63,12 @@ namespace SunWebExam.Tests
                 new[] { "9908", "40", "xs.mdb", "", "" }, new[] { "9908", "41", "student", "", "" }, new[] { "9908", "42", "name", "文本", "10" },
                 new[] { "9908", "43", "name=李四,", "", "" }, new[] { "9909", "20", "a.doc", "", "" }, new[] { "9909", "21", "标题", "黑体", "" } })
                 Exec("insert into ST_CZT_T9 (TH,CZM,CS1,CS2,CS3) values({0},{1},{2},{3},{4})", r);
+        }
+
+        /// <summary>Takes exam T9's template, exam and candidates away again, so that other windows' lists don't show them.</summary>
+        void DropExam()
+        {
+            db.ExecCommand(new[] { "delete from ks_sjmb where mbid='9909'", "delete from ks_ksxx where ksh='T9'", "delete from xs_ksxx where ksh='T9'" });
         }
 
         /// <summary>A candidate who has handed in, with the folders of the operation questions.</summary>
@@ -102,29 +108,33 @@ namespace SunWebExam.Tests
         {
             Ui.Arm();
             MakeExam();
-            MakeCandidate("T9000001");
-            Exec("insert into ks_paper (ExamneeID,ExamID,paper) values({0},'T9',{1})", "T9000001", SecurityNs.Security.Encode(string.Format(Paper, "T9000001")));
-            FmMain.SchoolID = "0001";
-            // 阅卷评分 opens modally; grading runs from its own loop (not inside Ui's answering tick).
-            bool started = false;
-            Ui.OnModal = f =>
+            try
             {
-                if (!started)
-                    f.BeginInvoke(new MethodInvoker(() => { Ui.Click(f, "btnGrade_Click"); f.DialogResult = DialogResult.OK; }));
-                started = true;
-            };
-            using (FmMain main = new FmMain())
-                Ui.Click(main, "menuTestGrade_Click");
+                MakeCandidate("T9000001");
+                Exec("insert into ks_paper (ExamneeID,ExamID,paper) values({0},'T9',{1})", "T9000001", SecurityNs.Security.Encode(string.Format(Paper, "T9000001")));
+                FmMain.SchoolID = "0001";
+                Ui.OnModal = f =>
+                {
+                    Ui.Click(f, "btnGrade_Click");
+                    f.DialogResult = DialogResult.OK;
+                };
+                using (FmMain main = new FmMain())
+                    Ui.Click(main, "menuTestGrade_Click");
 
-            DataRow r = Score("T9000001");
-            Assert.NotNull(r);
-            Assert.Equal(new[] { 2, 2.67, 4, 2, 11, 21.67, 21.67 },
-                new[] { "XZT1", "XZT2", "TKT", "PDT", "CZT", "ZF", "PercentScore" }.Select(c => Convert.ToDouble(r[c])).ToArray());
-            Assert.Equal("1", db.ExecuteScalar("select sfpf from xs_ksxx where zkzh='T9000001'").ToString());
-            XmlDocument doc = new CryptoFile().Read(Path.Combine(Root, "ExamPage", "T9", "T9000001", "Paper_T9000001.epp"));
-            Assert.Equal(new[] { "2.00", "2.00", "5.00", "6.00", "0.00" },
-                new[] { "9905", "9906", "9907", "9908", "9909" }.Select(th => doc.SelectSingleNode("/CJ_CJXQ/TM[@TH='" + th + "']/@DF").Value).ToArray());
-            Assert.True(File.Exists(Path.Combine(Root, "UpLoad", (db.ExecuteScalar("select xxdm from xx_kdxx") ?? "-1") + "temp.xml")));
+                DataRow r = Score("T9000001");
+                Assert.NotNull(r);
+                Assert.Equal(new[] { 2, 2.67, 4, 2, 11, 21.67, 21.67 },
+                    new[] { "XZT1", "XZT2", "TKT", "PDT", "CZT", "ZF", "PercentScore" }.Select(c => Convert.ToDouble(r[c])).ToArray());
+                Assert.Equal("1", db.ExecuteScalar("select sfpf from xs_ksxx where zkzh='T9000001'").ToString());
+                XmlDocument doc = new CryptoFile().Read(Path.Combine(Root, "ExamPage", "T9", "T9000001", "Paper_T9000001.epp"));
+                Assert.Equal(new[] { "2.00", "2.00", "5.00", "6.00", "0.00" },
+                    new[] { "9905", "9906", "9907", "9908", "9909" }.Select(th => doc.SelectSingleNode("/CJ_CJXQ/TM[@TH='" + th + "']/@DF").Value).ToArray());
+                Assert.True(File.Exists(Path.Combine(Root, "UpLoad", (db.ExecuteScalar("select xxdm from xx_kdxx") ?? "-1") + "temp.xml")));
+            }
+            finally
+            {
+                DropExam();
+            }
         }
 
         [Fact]
@@ -132,28 +142,35 @@ namespace SunWebExam.Tests
         {
             Ui.Arm();
             MakeExam();
-            foreach (string z in new[] { "T9000002", "T9000003", "T9000004" })
-                MakeCandidate(z);
-            Exec("insert into ks_paper (ExamneeID,ExamID,paper) values({0},'T9',{1})", "T9000004", SecurityNs.Security.Encode(string.Format(Paper, "T9000004")));
-            LocalDb2 temp = new LocalDb2();
-            temp.ExecCommand("delete from ks_paper where ExamID='T9'");
-            temp.ExecCommand("insert into ks_paper (ExamneeID,ExamID,paper) values('T9000002','T9','" + string.Format(Paper, "T9000002").Replace("'", "''") + "')");
-            temp.ExecCommand("insert into ks_paper (ExamneeID,ExamID,paper) values('T9000003','T9','损坏')");
-            using (FmTestGrade fm = Open())
+            try
             {
-                Ui.Click(fm, "btnGrade_Click");
-                Assert.NotNull(Score("T9000004"));
-                Assert.Null(Score("T9000002"));
-                Ui.Click(fm, "btnGradeTemp_Click");
+                foreach (string z in new[] { "T9000002", "T9000003", "T9000004" })
+                    MakeCandidate(z);
+                Exec("insert into ks_paper (ExamneeID,ExamID,paper) values({0},'T9',{1})", "T9000004", SecurityNs.Security.Encode(string.Format(Paper, "T9000004")));
+                LocalDb2 temp = new LocalDb2();
+                temp.ExecCommand("delete from ks_paper where ExamID='T9'");
+                temp.ExecCommand("insert into ks_paper (ExamneeID,ExamID,paper) values('T9000002','T9','" + string.Format(Paper, "T9000002").Replace("'", "''") + "')");
+                temp.ExecCommand("insert into ks_paper (ExamneeID,ExamID,paper) values('T9000003','T9','损坏')");
+                using (FmTestGrade fm = Open())
+                {
+                    Ui.Click(fm, "btnGrade_Click");
+                    Assert.NotNull(Score("T9000004"));
+                    Assert.Null(Score("T9000002"));
+                    Ui.Click(fm, "btnGradeTemp_Click");
 
-                Assert.DoesNotContain(Ui.Messages, m => m.StartsWith("评分意外终止"));
-                Assert.Equal(21.67, Convert.ToDouble(Score("T9000002")["ZF"]));
-                Assert.Null(Score("T9000003"));
-                Assert.Contains("T9000003号考生: 答卷损坏！", Ui.Get<RichTextBox>(fm, "rchDetail").Text);
-                Assert.True(Ui.Get<Button>(fm, "btnDetail").Visible);
-                Ui.Click(fm, "btnDetail_Click");
-                Ui.Click(fm, "btnDetail_Click");
-                Assert.Equal(376, fm.Height);
+                    Assert.DoesNotContain(Ui.Messages, m => m.StartsWith("评分意外终止"));
+                    Assert.Equal(21.67, Convert.ToDouble(Score("T9000002")["ZF"]));
+                    Assert.Null(Score("T9000003"));
+                    Assert.Contains("T9000003号考生: 答卷损坏！", Ui.Get<RichTextBox>(fm, "rchDetail").Text);
+                    Assert.True(Ui.Get<Button>(fm, "btnDetail").Visible);
+                    Ui.Click(fm, "btnDetail_Click");
+                    Ui.Click(fm, "btnDetail_Click");
+                    Assert.Equal(376, fm.Height);
+                }
+            }
+            finally
+            {
+                DropExam();
             }
         }
 
