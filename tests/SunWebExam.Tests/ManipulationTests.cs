@@ -43,20 +43,12 @@ namespace SunWebExam.Tests
             Ui.Get<RadioButton>(qa, topics[int.Parse(ken)]).Checked = true;
             Ui.Get<RadioButton>(qa, "rbEasy").Checked = true;
             Ui.Get<RadioButton>(qa, "rbAdd").Checked = true;
-            // The dialog is driven from its own message loop (not from inside the watcher's tick),
-            // so the message boxes and file dialogs it opens are answered too.
-            bool busy = false;
             Exception error = null;
             Ui.OnModal = delegate (Form f)
             {
-                if (busy) return;
-                busy = true;
-                f.BeginInvoke((MethodInvoker)delegate
-                {
-                    try { author((QuestionManipulation)f); }
-                    catch (Exception e) { error = e; }
-                    f.DialogResult = DialogResult.Cancel;
-                });
+                try { author((QuestionManipulation)f); }
+                catch (Exception e) { error = e; }
+                f.DialogResult = DialogResult.Cancel;
             };
             Ui.Click(qa, "btnExec_Click");
             Ui.OnModal = null;
@@ -73,7 +65,6 @@ namespace SunWebExam.Tests
             Action<Form> outer = Ui.OnModal;
             Ui.OnModal = delegate (Form f)
             {
-                if (f is QuestionManipulation) return;
                 BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
                 FileDialog dialog = (FileDialog)f.GetType().GetField("owner", any).GetValue(f);
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(dialog)).Text = path;
