@@ -412,9 +412,9 @@ namespace Sun.WebExam
 			// Setting the start time raises txtStart_ValueChanged, which recomputes the end time,
 			// so the stored end time must be applied after it.
 			if (dr["kssj"].ToString().Trim() != string.Empty)
-				txtStart.Text = Convert.ToDateTime(dr["kssj"].ToString().Trim()).ToLongTimeString() ;
+				txtStart.Value = Convert.ToDateTime(dr["kssj"].ToString().Trim());
 			if (dr["jssj"].ToString().Trim() != string.Empty)
-				txtEnd.Text = Convert.ToDateTime(dr["jssj"].ToString().Trim()).ToLongTimeString() ;
+				txtEnd.Value = Convert.ToDateTime(dr["jssj"].ToString().Trim());
 
 			btnUpdate.Enabled = true;
 			btnDelete.Enabled = true;

@@ -15,7 +15,7 @@ namespace SunWebExam.Tests
     /// </summary>
     public class ArrangeExamTimeTests : IDisposable
     {
-        static readonly DateTime Begin = DateTime.Today.AddHours(8);
+        static readonly DateTime Begin = DateTime.Today.AddDays(1).AddHours(8); // not today: sittings keep their own date
         readonly LocalDb db = new LocalDb();
         Form opened;
 
@@ -206,7 +206,8 @@ namespace SunWebExam.Tests
             fm.Show();
             Current(fm, "dv", "dgKC", "kc", "6611", false);
             Ui.Click(fm, "dgKC_CurrentCellChanged");
-            Ui.Get<DateTimePicker>(fm, "txtStart").Value = Begin.AddHours(3);
+            DateTimePicker start = Ui.Get<DateTimePicker>(fm, "txtStart");
+            start.Value = start.Value.Date + TimeSpan.FromHours(11); // the picker shows only the time
             Ui.Click(fm, "btnUpdate_Click");
             DataTable t = Rows("select kssj,jssj from ks_kcsj where kc=6611");
             Assert.Equal(Begin.AddHours(3), Convert.ToDateTime(t.Rows[0]["kssj"]));
