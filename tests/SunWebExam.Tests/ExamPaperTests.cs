@@ -151,14 +151,19 @@ namespace SunWebExam.Tests
             Assert.False(Field<Button>(f, "btnRandomExec").Enabled);
         }
 
-        /// <summary>Picks a template in the list; the window loads it on its thread th1.</summary>
+        /// <summary>Picks a template in the list; its thread th1 has the window's thread load it.</summary>
         static void Pick(ExamPageModePoint f, string id)
         {
-            if (Field<Thread>(f, "th1") != null) Field<Thread>(f, "th1").Join(); // a save selects the last template
+            if (Field<Thread>(f, "th1") != null) Loaded(f); // a save selects the last template
             ListViewItem item = Field<ListView>(f, "lvPageMode").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == id);
             if (item.Selected) return;
             item.Selected = true;
-            Field<Thread>(f, "th1").Join();
+            Loaded(f);
+        }
+
+        static void Loaded(ExamPageModePoint f)
+        {
+            while (!Field<Thread>(f, "th1").Join(20)) Application.DoEvents();
         }
 
         /// <summary>组卷 of a template, opened from 试卷模板.</summary>

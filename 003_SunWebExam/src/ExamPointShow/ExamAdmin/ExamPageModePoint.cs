@@ -1678,7 +1678,8 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			for(int i=0;i<this.sunProgressBar1.MaxValue;i++)
 				if(th!=null)
 				{
-					this.sunProgressBar1.PerformStep();
+					try{this.sunProgressBar1.Invoke(new MethodInvoker(this.sunProgressBar1.PerformStep));}
+					catch(InvalidOperationException){break;}
 					// Join with a timeout acts as a sleep of up to se milliseconds. It returns
 					// early only if th finishes.
 					this.th.Join(se);
@@ -1693,6 +1694,13 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 
 		public void ssee()
 		{
+			// The template is loaded on the window's thread (Mono's X11 driver is not thread-safe); th1 hands it over and ends.
+			if(this.InvokeRequired)
+			{
+				try{this.Invoke(new ThreadStart(ssee));}
+				catch(InvalidOperationException){}
+				return;
+			}
 			if(lvPageMode.SelectedIndices.Count!=0)//再次筛选
 			{
 				lock(this.lvPageMode.SelectedItems[0])
@@ -1743,7 +1751,6 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 								}
 								
 								ControlStartChangera();
-								Thread.CurrentThread.Abort();
 							}
 						}
 					}

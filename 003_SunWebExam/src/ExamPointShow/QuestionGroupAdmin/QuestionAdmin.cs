@@ -2068,14 +2068,16 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
         /// </summary>
         private void Thpg()
         {
+            // The controls change on the window's thread (Mono's X11 driver is not thread-safe).
+            this.Invoke(new MethodInvoker(delegate {
             plpg.Visible = true;
             sPb.MinValue = 0;
             sPb.MaxValue = SelectQuestionsIDGroup.Length;
-            sPb.Step = 1;
+            sPb.Step = 1; }));
             Thread th = new Thread(new ThreadStart(ThRun));
             th.Start();
             for (int i = 0; i < SelectQuestionsIDGroup.Length; i++)
-            {  sPb.PerformStep();
+            {  try { this.Invoke(new MethodInvoker(sPb.PerformStep)); } catch (InvalidOperationException) { break; }
                 Thread.Sleep(90); }
             Thread.CurrentThread.Abort();
         }
@@ -2084,11 +2086,12 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
         /// </summary>
         private void ThRun()
         {
+            this.Invoke(new MethodInvoker(delegate {
             qgSingle.Enabled = false;
             qgSingle.QuestionsDelete(SelectQuestionsIDGroup);
             sPb.Value = sPb.MaxValue;
             qgSingle.Enabled = true;
-            plpg.Visible = false;
+            plpg.Visible = false; }));
             Thread.CurrentThread.Abort();
         }
 
