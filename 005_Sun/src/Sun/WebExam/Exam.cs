@@ -5,13 +5,16 @@ using System.Xml;
 using System.IO;
 using System.Windows.Forms;
 using Sun.WebExam.BusinessLogic.SystemDirIO;
+using Sun.WebExam.BusinessEntity.ExamPageEntity;
+using Sun.WebExam.BusinessEntity.ExamPageModeEntity;
+using Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic;
 namespace Sun.WebExam
 {
 	public class Exam
 	{
 		private string WorkPath;
 		private LocalDb ldb=new LocalDb();
-		private Lorririx.API.CryptoFile crypt=new Lorririx.API.CryptoFile();
+		private Lorririx.API.Classes.CryptoFile crypt=new Lorririx.API.Classes.CryptoFile();
 		public Exam(string _path)
 		{
 			this.WorkPath=_path;
@@ -131,7 +134,7 @@ namespace Sun.WebExam
                 {
 
 
-                    Lorririx.API.CryptoFile crypto = new Lorririx.API.CryptoFile();
+                    Lorririx.API.Classes.CryptoFile crypto = new Lorririx.API.Classes.CryptoFile();
                     string DownLoadPath = this.WorkPath + "\\DownLoad\\UniExaminfo";
                     DataSet dsxx = new DataSet();
                     dsxx = crypto.ReadXml(DownLoadPath + "\\ks_ksxx.xml");
@@ -496,7 +499,7 @@ namespace Sun.WebExam
 					root.AppendChild(TM);
 				}
 				// The encrypted output replaces the plain XML at FilePath.
-				Lorririx.API.CryptoFile cryptoFile=new Lorririx.API.CryptoFile();
+				Lorririx.API.Classes.CryptoFile cryptoFile=new Lorririx.API.Classes.CryptoFile();
 				cryptoFile.Write(ref xmldoc,FilePath);
 			}
 		}
