@@ -154,16 +154,11 @@ namespace SunWebExam.Tests
         /// <summary>Picks a template in the list; its thread th1 has the window's thread load it.</summary>
         static void Pick(ExamPageModePoint f, string id)
         {
-            if (Field<Thread>(f, "th1") != null) Loaded(f); // a save selects the last template
+            if (Field<Thread>(f, "th1") != null) Ui.Wait(Field<Thread>(f, "th1")); // a save selects the last template
             ListViewItem item = Field<ListView>(f, "lvPageMode").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == id);
             if (item.Selected) return;
             item.Selected = true;
-            Loaded(f);
-        }
-
-        static void Loaded(ExamPageModePoint f)
-        {
-            while (!Field<Thread>(f, "th1").Join(20)) Application.DoEvents();
+            Ui.Wait(Field<Thread>(f, "th1"));
         }
 
         /// <summary>组卷 of a template, opened from 试卷模板.</summary>
@@ -238,7 +233,7 @@ namespace SunWebExam.Tests
             };
             Ui.Click(edit, "btnPrintWord_Click");
             Thread export = Field<Thread>(edit, "thword");
-            while (!export.Join(50)) Application.DoEvents();
+            Ui.Wait(export);
 
             using (FileStream fs = File.OpenRead(doc))
             {

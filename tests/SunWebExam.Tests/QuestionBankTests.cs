@@ -107,17 +107,6 @@ namespace SunWebExam.Tests
             };
         }
 
-        /// <summary>Lets the window's worker thread (import, export) finish.</summary>
-        static void Wait(Thread th)
-        {
-            for (int i = 0; i < 1500 && th.IsAlive; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.False(th.IsAlive);
-        }
-
         [Fact]
         public void CreatedBankIsStoredAndListedAsATile()
         {
@@ -324,7 +313,7 @@ namespace SunWebExam.Tests
             Pick(qs, "9112");
             Ui.OnModal = Answer(Path.Combine(folder, "bank.xls"));
             Ui.Click(qs, "btnQuestionGroupOut_Click");
-            Wait(Ui.Get<Thread>(qs.questionGroupAdminSet1, "th"));
+            Ui.Wait(Ui.Get<Thread>(qs.questionGroupAdminSet1, "th"));
             string xls = Path.Combine(folder, "bank/bank.xls");
             Assert.True(File.Exists(xls));
             Assert.True(File.Exists(Path.Combine(folder, "bank/souseFile/" + LastTH("9112") + "/a.doc")));
@@ -335,7 +324,7 @@ namespace SunWebExam.Tests
             qs.qgc.txtQuestionGroupName.Text = "T10导入";
             Ui.OnModal = Answer(xls);
             Ui.Click(qs.qgc, "btnOK_Click");
-            Wait(Ui.Get<Thread>(qs.questionGroupAdminSet1, "th"));
+            Ui.Wait(Ui.Get<Thread>(qs.questionGroupAdminSet1, "th"));
             Assert.Contains("导入成功！", Ui.Messages);
 
             DataTable questions = Query("select * from [ST_TK_9113] order by TH");
