@@ -45,6 +45,7 @@ namespace SunWebExam.Tests
                 Sql("delete from KS_SJMB where MBID=?", r[0].ToString());
             }
             Sql("delete from KS_KSXX where KSMC like 'T12%'");
+            Sql("delete from xs_ksxx where zkzh like 'T12%'");
         }
 
         /// <summary>Closes the windows the test opened, the last opened first, then FmMain.</summary>
@@ -275,6 +276,50 @@ namespace SunWebExam.Tests
             Ui.Click(f, "btnQuash_Click");
             Assert.Empty(Query("select KSH from KS_KSXX where KSH=?", ksh).Rows);
             Assert.Equal("相关考次及考生考试信息将一并删除，如果考试还未评分，建议您不要进行此项操作。\n您确定要继续吗？", Ui.Messages.Single());
+        }
+
+        /// <summary>What the exam service does on exam day through Sun.WebExam.Exam: a paper for a candidate of a 随机出卷
+        /// exam (CJFS 0) and of a 抽取试卷 one (CJFS 1), from the database and, for unified exams (KSH U…), from the
+        /// centre's files in DownLoad\UniExaminfo.</summary>
+        [Fact]
+        public void ExamDayIssuesEachCandidateAPaperOfTheTemplate()
+        {
+            string id = MakeTemplate("T12模板庚");
+            var stored = new ConstitutesExamPageAccessLogic(LocalDb.strConn, id).ConstitutesExamPage(1)[0];
+            new ExamPageAccessLogic(LocalDb.strConn).ExamPageAdmAdd(stored);
+            string[] exams = { "T12A0", "T12B1", "UT12C0", "UT12D1" }; // KSH, its last character the exam's CJFS
+            foreach (string e in exams)
+            {
+                Sql("insert into KS_KSXX(KSH,KSMC,CJFS,MBID,TKH,QYBZ) values(?,?,?,?,?,'1')", e, "T12考试" + e, e.Substring(e.Length - 1), id, Bank);
+                Sql("insert into xs_ksxx(xjh,zkzh,ksh) values(?,?,?)", e, "T12" + e, e);
+            }
+            // the centre's files of the unified exams: its tables, encrypted
+            string uni = Path.Combine(Application.StartupPath, "DownLoad", "UniExaminfo");
+            foreach (string table in new[] { "ks_ksxx", "ks_sjmb", "ks_sjcs", "ks_sj", "ks_sjxq", "st_tk_" + Bank, "st_czt_" + Bank })
+            {
+                DataSet ds;
+                new LocalDb().Exec4DS("select * from [" + table + "]", table, out ds);
+                new CryptoFile().WriteXml(ds, Path.Combine(uni, table + ".xml"));
+            }
+            Sun.WebExam.Exam exam = new Sun.WebExam.Exam(Application.StartupPath);
+            try
+            {
+                foreach (string e in exams)
+                {
+                    Assert.True(exam.ExamPageIssue("T12" + e));
+                    System.Xml.XmlElement paper = new CryptoFile().Read(Path.Combine(Application.StartupPath, "ExamPage", e, "T12" + e, "Paper_T12" + e + ".epp")).DocumentElement;
+                    Assert.Equal("CJ_CJXQ T12" + e + " " + e, paper.Name + " " + paper.GetAttribute("ZKZH") + " " + paper.GetAttribute("KSH"));
+                    if (e.EndsWith("1")) Assert.Equal(stored.ExamPageID, paper.GetAttribute("SJH")); // 抽取试卷: the stored paper
+                    Assert.Equal(new[] { "1 5", "1 5", "1 5", "3 2", "3 2" }, paper.ChildNodes.Cast<System.Xml.XmlElement>().Select(q => q.GetAttribute("TX") + " " + q.GetAttribute("FS")).OrderBy(q => q));
+                }
+                Assert.EndsWith("试卷发放失败2！", Assert.ThrowsAny<Exception>(() => exam.ExamPageIssue("T12none")).Message);
+            }
+            finally
+            {
+                foreach (string e in exams)
+                    if (Directory.Exists(Path.Combine(Application.StartupPath, "ExamPage", e))) Directory.Delete(Path.Combine(Application.StartupPath, "ExamPage", e), true);
+                foreach (string file in Directory.GetFiles(uni)) File.Delete(file);
+            }
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Sun.WebExam
 			{
 				
 				string ModelID,ExamID=GetExamIdByCertitficateID(CertitficateID);
-				string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+this.WorkPath+"\\Data\\SunWebExam.mdb;Jet OLEDB:Database Password=YOUR_DB_PASSWORD;";
+				string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+this.WorkPath+"\\Data\\SysaLio.mdb;Jet OLEDB:Database Password=YOUR_DB_PASSWORD;";
                 // An ID starting with "U" takes the downloaded-file branch. Any other ID reads the
                 // local database. GetExamIdByCertitficateID returns "" when no row matches, so
                 // Substring throws here and the catch below rethrows it.
