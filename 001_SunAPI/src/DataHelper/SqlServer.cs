@@ -482,9 +482,9 @@ namespace Sun.API.DataHelper
 
                 if (Examine(pr) == "SqlParameter[]")
                     AddSqlParameter(sqlcom, pr);
-                // The connection stays open while the reader is read; closing the reader does not
-                // close it.
-                sqlread = sqlcom.ExecuteReader();
+                // The connection stays open while the reader is read; closing the reader closes a
+                // connection built here from a string, but not one passed in.
+                sqlread = sqlcom.ExecuteReader(Connection is string ? CommandBehavior.CloseConnection : CommandBehavior.Default);
                 return sqlread;
             }
             else if (Examine(Comm) == "SqlCommand")
@@ -494,7 +494,7 @@ namespace Sun.API.DataHelper
                 ((SqlCommand)Comm).Connection = sqlcon;
                 if (Examine(pr) == "SqlParameter[]")
                     AddSqlParameter(((SqlCommand)Comm), pr);
-                sqlread = ((SqlCommand)Comm).ExecuteReader();
+                sqlread = ((SqlCommand)Comm).ExecuteReader(Connection is string ? CommandBehavior.CloseConnection : CommandBehavior.Default);
                 return sqlread;
             }
             else if (Examine(Comm) == "NoObject")
@@ -637,7 +637,7 @@ namespace Sun.API.DataHelper
             // deletes nothing.
             for (int i = 0; i < strID.Length; i++)
             {
-                string strcmd = "delete [" + DBTable.Trim().Replace("]", "]]") + "] where " + IDCol + "=@id";
+                string strcmd = "delete [" + DBTable.Trim().Replace("]", "]]") + "] where [" + IDCol.Trim().Replace("]", "]]") + "]=@id";
                 // IDs are compared as trimmed strings.
                 ExecNonQuery(ConnectionString, strcmd, new SqlParameter("@id", (object)strID[i].Trim()));
             }
