@@ -154,9 +154,10 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                 DataSet DswXs_KsxxInFor = Sun.WebExam.DataAccess.Access.ExecDataSet(ConnectionString, "select * from XS_KSXX where ZKZH='" + (CertitficateID ?? "").Replace("'", "''") +"'" );
                 kksh = DswXs_KsxxInFor.Tables[0].Select("ZKZH='" + CertitficateID + "'")[0]["KSH"].ToString().Trim();
                 ///判断是否是一场考试
-                if (ExamIDD != kksh)
+                if (ExamIDD != kksh || cpa == null)
                 {
                     ExamIDD = kksh;
+                    cpa = null;
                     // An exam number starting with "U" reads its data from downloaded XML files;
                     // any other reads from the database. An empty exam number makes Substring
                     // throw.
@@ -196,10 +197,9 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                     }
                     else
                     {
-                        // From here on questionPath points at the download folder, and it is also
+                        // From here on path points at the download folder, and it is also
                         // the root that images and task folders are copied from.
-                        this.questionPath += @"\DownLoad\" + @"UniExaminfo";
-                        string path = this.questionPath;
+                        string path = this.questionPath + @"\DownLoad\" + @"UniExaminfo";
 
                         System.Data.DataSet ckds = new DataSet();
                         ckds.ReadXml(path + "\\ks_ksxx.xml");
@@ -248,7 +248,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                             ExamPageModeListEntityCollections epmlec = cpa.ConstitutesExamPageXML(1);
                             if (epmlec == null || epmlec.Count == 0)
                                 return false;
-                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath, ExamIDD, CertitficateID);
+                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", path, ExamIDD, CertitficateID);
                             return true;
                         }
                         else
@@ -264,7 +264,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                             ExamPageModeListEntityCollections epmlec = cpa.ConstitutesExamPageXML();
                             if (epmlec == null || epmlec.Count == 0)
                                 return false;
-                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath, ExamIDD, CertitficateID);
+                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", path, ExamIDD, CertitficateID);
                             return true;
                         }
                     }
@@ -309,7 +309,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                                 return false;
                             if (epmlec.Count == 0)
                                 return false;
-                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath, ExamIDD, CertitficateID);
+                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath + @"\DownLoad\" + @"UniExaminfo", ExamIDD, CertitficateID);
                         }
                         else
                         {
@@ -318,7 +318,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                                 return false;
                             if (epmlec.Count == 0)
                                 return false;
-                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath, ExamIDD, CertitficateID);
+                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath + @"\DownLoad\" + @"UniExaminfo", ExamIDD, CertitficateID);
 
 
                         }
