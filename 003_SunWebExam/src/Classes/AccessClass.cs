@@ -186,10 +186,10 @@ namespace Sun.WebExam.Classes
             //创建连接数据库字符串
             con = new System.Data.OleDb.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strCon);
 
-            // The previous DataSet is cleared before it is replaced, so a caller still holding an
-            // earlier result finds it emptied.
+            // The previous DataSet reference is dropped before it is replaced, so a caller still holding an
+            // earlier result keeps its data.
             if (ds != null)
-                ds.Clear();
+                ds = null;
 
             //初始化数据集
             ds = new DataSet();
@@ -277,10 +277,11 @@ namespace Sun.WebExam.Classes
         public string Money(string strpara)
         {
             string str = "";
-            // The check passes if any single digit appears, so "3.5" gives "￥3.50", but "12a"
-            // passes and float.Parse then throws FormatException.
-            if (IsValidPhoneno(strpara))
-                str = "￥" + float.Parse(strpara).ToString("f2");
+            // The check passes if any single digit appears, so "3.5" gives "￥3.50", and text such as "12a"
+            // that does not parse as a number gives "".
+            float fValue;
+            if (IsValidPhoneno(strpara) && float.TryParse(strpara, out fValue))
+                str = "￥" + fValue.ToString("f2");
 
             return str;
         }
