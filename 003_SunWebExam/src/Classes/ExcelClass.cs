@@ -87,12 +87,18 @@ namespace Sun.WebExam.Classes
 			}
 		}
 		/// <summary>
-		/// Only the workbook is closed here. GC.Collect lets the runtime release COM wrappers that
-		/// are no longer referenced.
+		/// The workbook is closed and Excel is quit; OpenFile starts it again. GC.Collect lets the
+		/// runtime release COM wrappers that are no longer referenced.
 		/// </summary>
 		public void exitExcel()
 		{
 			CloseFile();
+			excelWorkbook = null;
+			if(excelApp!=null)
+			{
+				excelApp.Quit();
+				excelApp = null;
+			}
 			GC.Collect();
 		}
 		/// <summary>
@@ -102,6 +108,7 @@ namespace Sun.WebExam.Classes
 		public string OpenFile(string fileName, string password)
 		{
 			vk_filename = fileName;
+				startExcel();
 				//设置文件属性为普通文件
 				File.SetAttributes(fileName,FileAttributes.Normal);
 				
@@ -314,7 +321,7 @@ namespace Sun.WebExam.Classes
                         // This local strResult hides the field, so the field gets the feedback and
                         // the local holds only the cell text.
                         string strResult = this.GetValue(para1);
-                        if (strResult.Equals(para2))
+                        if (strResult != null && strResult.Equals(para2))
                         {
                             this.strResult += "操作正确\n";
                             flag = true;
