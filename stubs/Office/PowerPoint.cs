@@ -46,6 +46,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 	public class Shape
 	{
 		public MsoShapeType Type;
+		public MsoTriState HasTextFrame = MsoTriState.msoTrue;
 		public TextFrame TextFrame = new TextFrame();
 		public TextEffectFormat TextEffect = new TextEffectFormat();
 		public AnimationSettings AnimationSettings = new AnimationSettings();

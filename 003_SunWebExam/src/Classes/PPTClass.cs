@@ -126,6 +126,8 @@ namespace Sun.WebExam.Classes
 								//open ppt is successful
 								continue;
 							}
+							strResult+="打开"+tempName+"失败\n";
+							break;
 						}
 
 							
@@ -168,6 +170,11 @@ namespace Sun.WebExam.Classes
 			catch(Exception)
 			{
 				ClosePPT();
+				string strDesp="0.00";
+				if(i_right>0)
+					strDesp=((float)i_right/(float)(strCZM.Length-1)*(float)Convert.ToDouble(doc.DocumentElement.ChildNodes[count].Attributes["FS"].Value)).ToString("f2");
+				doc.DocumentElement.ChildNodes[count].Attributes["DF"].Value=strDesp;
+				doc.DocumentElement.ChildNodes[count].Attributes["KSDA"].Value=strResult;
 			}
    
 		
@@ -205,9 +212,8 @@ namespace Sun.WebExam.Classes
 				{					
 					foreach(PowerPoint.Shape shape in pre.Slides[1].Shapes)
 					{			
-						// Every non-WordArt shape is read through TextFrame; a shape with no text
-						// frame can throw here and abort the whole grading.
-						if(shape.Type!=Microsoft.Office.Core.MsoShapeType.msoTextEffect)
+						// Every non-WordArt shape that has a text frame is read through TextFrame.
+						if(shape.Type!=Microsoft.Office.Core.MsoShapeType.msoTextEffect && shape.HasTextFrame==Microsoft.Office.Core.MsoTriState.msoTrue)
 						{
 							//判断文本框的方向
 							if(para2.Equals("水平"))
@@ -538,9 +544,8 @@ namespace Sun.WebExam.Classes
 					istrSwitch="ppEffectCoverUp";
 					break;
 				case 10://向左抽出
-					// 向左抽出 maps to the same name as 向上插入, so either label accepts a CoverUp
-					// transition.
-					istrSwitch="ppEffectCoverUp";
+					// 向左抽出 maps to the UncoverLeft transition.
+					istrSwitch="ppEffectUncoverLeft";
 					break;
 				case 11://剪切
 					istrSwitch="ppEffectCut";
