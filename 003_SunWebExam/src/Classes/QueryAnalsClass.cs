@@ -78,7 +78,14 @@ namespace Sun.WebExam.Classes
                         "c.PercentScore as 百分制总分数 " + " from ((CJ_CJQD as c " +
                         " inner join  XS_KSXX as x on c.ZKZH=x.ZKZH ) " +
                         "inner join xs_jbxx on x.xjh=xs_jbxx.xjh) where c.ZF >=" + SqlNumber(strValue1) + " and c.ZF<=" + SqlNumber(strValue2) + "";                                       
-            db.ExecDS(strSql, out ds, "vx");
+            OleDbParameter[] prams = null;
+            if (!string.IsNullOrEmpty(strKSH) && strKSH != "所有考试"
+                && (strCondtion.Equals("准考证号") || strCondtion.Equals("姓名") || strCondtion.Equals("总分")))
+            {
+                strSql += " and c.KSH=?";
+                prams = new OleDbParameter[] { new OleDbParameter("?", strKSH) };
+            }
+            db.Exec4DS(strSql, "vx", prams, out ds);
             return ds;
         }
         /// <summary>
@@ -287,8 +294,8 @@ namespace Sun.WebExam.Classes
         {
             string strZfs = "0";
             ds = new DataSet();
-            strSql = "select * from ks_ksxx";
-            db.ExecDS(strSql, out ds, "ks_ksxx");
+            strSql = "select * from ks_ksxx where ?='所有考试' or KSH=?";
+            db.Exec4DS(strSql, "ks_ksxx", new OleDbParameter[] { new OleDbParameter("?", strKSH ?? "所有考试"), new OleDbParameter("?", strKSH ?? "") }, out ds);
             if (ds.Tables[0].Rows.Count != 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
