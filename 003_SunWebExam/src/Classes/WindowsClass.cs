@@ -345,9 +345,8 @@ namespace Sun.WebExam.Classes
 						ReturnedBoolean = true;  
 				    break; 
 				case "5": 
-					// Culture-sensitive ordinal compare: passes whenever the text sorts at or
-					// after "ReadOnly, Archive", not only on equality.
-					if(string.Compare(fileInfor.Attributes.ToString().Trim(),"ReadOnly, Archive")!=-1)
+					// Exact match on the flag text of 只读和隐藏.
+					if(fileInfor.Attributes.ToString().Trim()=="ReadOnly, Hidden")
 						ReturnedBoolean = true;
 				    break;               
 				case "6": 
@@ -394,8 +393,8 @@ namespace Sun.WebExam.Classes
 						ReturnedBoolean = true;  
 				    break; 
 				case "5": 
-					// Ordering test, not equality, just like case "5" in GetAtrribute.
-					if(string.Compare(direInfor.Attributes.ToString().Trim(),"ReadOnly, Directory, Archive")!=-1)
+					// Exact match, just like case "5" in GetAtrribute.
+					if(direInfor.Attributes.ToString().Trim()=="ReadOnly, Hidden, Directory")
 						ReturnedBoolean = true;
 				    break;               
 				case "6": 
