@@ -225,12 +225,12 @@ namespace Sun.WebExam.Classes
 			{
 				//Missing对象
 				object matchCase=Missing.Value;
-				// This flag is passed both as MatchCase and as the wrap argument. All other
+				// This flag is passed both as MatchWholeWord and as the Forward argument. All other
 				// options are left at Word's defaults.
 				object matchWholeWord = true;
 
 				//判断是否已成功匹配到一个或多个文字                      
-				if(app.Selection.Find.Execute(ref strFindText,ref matchWholeWord,ref matchCase,ref matchCase,ref matchCase,
+				if(app.Selection.Find.Execute(ref strFindText,ref matchCase,ref matchWholeWord,ref matchCase,ref matchCase,
 					ref matchCase,ref matchWholeWord,ref matchCase,ref matchCase,ref matchCase,
 					ref matchCase,ref matchCase,ref matchCase,ref matchCase,ref matchCase))
 				{
@@ -753,10 +753,9 @@ namespace Sun.WebExam.Classes
 			case "26":
 				if(((Word.Document)this.app.ActiveDocument).Tables.Count>0)
 				{
-					// The column number must be strictly less than the column count, so the last
-					// column is reported as missing. Width is given in centimetres at 28.35 points
-					// each.
-					if(int.Parse(para1.ToString().Trim())<((Word.Document)this.app.ActiveDocument).Tables[1].Columns.Count)
+					// The column number must not exceed the column count. Width is given in
+					// centimetres at 28.35 points each.
+					if(int.Parse(para1.ToString().Trim())<=((Word.Document)this.app.ActiveDocument).Tables[1].Columns.Count)
 					{
 						if(((Word.Document)this.app.ActiveDocument).Tables[1].Columns[int.Parse(para1.ToString())].PreferredWidth.ToString()==this.ColumnsWidth((string)para2))
 							result=true;
@@ -910,9 +909,9 @@ namespace Sun.WebExam.Classes
 					}
 					else
 					{
-						// Clearing passes for any mark other than the over-solid-circle mark.
+						// Clearing passes only when no emphasis mark is left.
 						// Setting accepts the four mark kinds listed in EmphasisMark.
-						if(app.Selection.Font.EmphasisMark!=Word.WdEmphasisMark.wdEmphasisMarkOverSolidCircle)
+						if(app.Selection.Font.EmphasisMark==Word.WdEmphasisMark.wdEmphasisMarkNone)
 						{
 							result=true;
 						}
