@@ -326,14 +326,14 @@ namespace Sun.WebExam
         }
 
         /// <summary>
-        /// 更改加密的初始向量,向量长度为8个字节
+        /// 更改加密的初始向量,向量长度为16个字节
         /// </summary>
         /// <param name="s"></param>
         public void SetIV(string s)
         {
-            // Exactly 8 characters are required; any other length sets the IV to null.
+            // Exactly 16 characters are required; any other length sets the IV to null.
             // Encoding.Default can yield more bytes than characters for non-ASCII text.
-            if (s.Length != 8)
+            if (s.Length != 16)
                 iv = null;
             else
             {
