@@ -178,7 +178,7 @@ namespace SunWebExam.Tests
             ConstitutesExamPagePoint c = OpenPapers(id);
             Field<TextBox>(c, "txtPageCount").Text = "3";
             Ui.Click(c, "btnStart_Click");
-            Field<Thread>(c, "Pressthread").Join();
+            Ui.Wait(Field<Thread>(c, "Pressthread"));
             Assert.Equal(3, c.examPageEntity.Length);
             foreach (var p in c.examPageEntity)
                 Assert.Equal(new[] { "1 5", "1 5", "1 5", "3 2", "3 2" },

@@ -525,6 +525,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
         {
             // Closing is done by disposing the form. Both the Cancel button and the Escape key
             // come here.
+            if (this.Pressthread != null && this.Pressthread.IsAlive) { this.Pressthread.Abort(); }
             this.Dispose();
         }
 
@@ -987,7 +988,15 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
         // 线程调用方法
         public void pbStartThread()
         {
-            this.CreatePage();
+            try
+            {
+                this.CreatePage();
+            }
+            catch (Exception)
+            {
+                // Closing the form while papers are being built ends the work here.
+                if (!this.IsDisposed && !this.Disposing) throw;
+            }
             // The thread ends itself once generation and the progress animation are finished.
             this.Pressthread.Abort();
         }
@@ -995,6 +1004,9 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
         // 产生试卷动作
         private void CreatePage()
         {
+            int iCk = 0;
+            this.Invoke((MethodInvoker)delegate
+            {
             this.pbStart.Value = 0;
             this.lbInfoE.Text = "正在生成试卷，请等待...";
 
@@ -1024,10 +1036,13 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
             // This is the number of progress ticks, each followed by a 100 ms wait, so the bar
             // takes about 2.5 s for 5 papers and about 10 s for 20 papers. Generation itself
             // happens once, on the first tick.
-            int iCk = 100 / this.pbStart.Step;
+            iCk = 100 / this.pbStart.Step;
+            });
 
             for (int i = 0; i < iCk; i++)
             {
+                this.Invoke((MethodInvoker)delegate
+                {
                 if (i == 0)
                 {
                     // The value is set to 1 before generating, so the bar moves at once while
@@ -1037,6 +1052,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
                 }
 
                 this.pbStart.PerformStep();
+                });
 
                 // The worker thread joins itself with a timeout, which works here as a 100 ms
                 // pause per tick to pace the bar.
@@ -1044,9 +1060,12 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 
             }
 
+            this.Invoke((MethodInvoker)delegate
+            {
             this.lvPage.Enabled = true;
             this.lbInfoE.Text = "试卷生成完毕";
             this.pbStart.Value = 0;
+            });
 
 
             #endregion
@@ -1184,7 +1203,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
         private void button1_Click(object sender, System.EventArgs e)
         {
             try { this.T(); }
-            catch { }
+            catch (Exception ex) { MessageBox.Show("保存试卷失败：" + ex.Message); }
         }
 
         public void T()
