@@ -1337,7 +1337,8 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
                 // The bank name is resolved by DM code from a fresh query, so the info box shows
                 // the bank's current name.
                 DataSet qqgDs = QuestionGroupDataAccessAccess.QuestionGroupCheck(connectionString.Trim());
-                string strqName = qqgDs.Tables[0].Select("DM='" + this.ModeEntity.QuestionGroupID.Trim() + "'")[0]["MC"].ToString().Trim();
+                DataRow[] qRows = qqgDs.Tables[0].Select("DM='" + this.ModeEntity.QuestionGroupID.Trim() + "'");
+                string strqName = qRows.Length != 0 ? qRows[0]["MC"].ToString().Trim() : "";
                 string modeInfo = @"--题库源:"+strqName
                        +"\n\n" +"--现有试卷:"+ ModeEntity.ModeExamPageCount
                        +"份 \n\n" + "--总分数:"+ModeEntity.PageMark + "分";
@@ -1450,7 +1451,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 
 		private void button2_Click_1(object sender, System.EventArgs e)
 		{
-            if (txtExamInfoName.Text.Trim() != "" && txtExamInfoTimeLenght.Text.Trim() != "")
+            if (txtExamInfoName.Text.Trim() != "" && txtExamInfoTimeLenght.Text.Trim() != "" && cbExamInfoModeName.SelectedIndex != -1)
             {
                 if (lvExamInfo.SelectedItems.Count != 0)
                 {
