@@ -45,11 +45,11 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation {
                 }
             } else if (type.GetType().Name == "ComboBox") {
                 if (((System.Windows.Forms.ComboBox)type).Enabled) {
-                    // Recognised by the text of its first item. par gets the selected index with
-                    // no trailing separator, so the next value joins straight onto it.
+                    // Recognised by the text of its first item. par gets the selected index and a
+                    // separator, like every other value.
                     if ((type as System.Windows.Forms.ComboBox).Items[0].ToString().Trim() == "添加只读，隐藏，存档三种属性") {
                         Describe += "“" + ((type as System.Windows.Forms.ComboBox).SelectedItem as string).Trim() + "”  ";
-                        par += (type as System.Windows.Forms.ComboBox).SelectedIndex;
+                        par += (type as System.Windows.Forms.ComboBox).SelectedIndex + "–";
                     } else if ((type as System.Windows.Forms.ComboBox).Items.Count == 2) {
                         bool bool_Tf = false;
                         // A two-item combo with an item starting with 取 is treated as a yes/no
