@@ -302,7 +302,7 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
         private string getDirName(string ss)
         {
             string[] ssP=ss.Split('\\');
-            if (ssP[ss.Split('\\').Length-1].Length > 1)//如果数组中最后一个长度大于1,表示这个路径的最后一个为文件夹
+            if (ssP[ss.Split('\\').Length-1].Length > 0)//如果数组中最后一个长度大于0,表示这个路径的最后一个为文件夹
                 return ss + "\\";
             else
                 return ss;
