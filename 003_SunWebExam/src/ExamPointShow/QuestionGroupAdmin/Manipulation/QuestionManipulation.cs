@@ -1333,6 +1333,10 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
 				}
 				else
 				{
+					// An option that already failed in this step has rolled the step back, so the
+					// remaining options add nothing and the failure stays set.
+					if(this.bo)
+						return;
 					me=new ManipulationEntity();
 					me.ManipulationDescribing=ManipulationLogicAccess.GetManipulationDescribe(mc,con);
 					if(mc.par!=null)
