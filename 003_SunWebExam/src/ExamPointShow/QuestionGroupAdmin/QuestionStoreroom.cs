@@ -757,7 +757,10 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
                         this.txtQuestionGroupID.Text = "";
                         this.txtQuestionGroupName.Text = "";
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
                 else
                     MessageBox.Show("该题库已经被模板引用，您无法直接删除它，请先删除引用它的模板！\n  模板名：“" + drMode[0]["MBMC"].ToString() + "”", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
