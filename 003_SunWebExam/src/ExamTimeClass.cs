@@ -38,17 +38,17 @@ namespace Sun.WebExam
 			// One timestamp serves both the select and the delete, so a sitting expiring between
 			// the two statements is never deleted with its candidates still assigned.
 			DateTime Now=DateTime.Now;
-			strSql="select KSH from KS_KCSJ where JSSJ<#"+Now.ToString()+"#";
+			strSql="select KSH,KC from KS_KCSJ where JSSJ<#"+Now.ToString()+"#";
 			OleDbDataReader dr;
 			ldb.ExecQuery(strSql,out dr);
 			ArrayList list=new ArrayList();
 			while(dr.Read())
-				list.Add(dr["KSH"].ToString());
+				list.Add(new object[]{dr["KSH"].ToString().Trim(),dr["KC"]});
 			dr.Close();
 			// Candidates are freed before their sittings are deleted, because the exam numbers are
 			// read from rows the delete below removes.
 			for(int i=0;i<list.Count;i++)
-				ResetStudentExamTimes(list[i].ToString().Trim());
+				ResetStudents("KSH=? and KC=?",new OleDbParameter("?",((object[])list[i])[0]),new OleDbParameter("?",((object[])list[i])[1]));
 			strSql="delete from KS_KCSJ where JSSJ<#"+Now.ToString()+"#";
 			ldb.ExecCommand(strSql);
 		}
@@ -64,7 +64,7 @@ namespace Sun.WebExam
 		}
 		public void ResetExamTime(string strExamID,string strPlaceID)
 		{
-			ResetStudentExamTimes(strExamID);
+			ResetStudents("KSH=? and KCH=?",new OleDbParameter("?",strExamID),new OleDbParameter("?",Num(strPlaceID)));
 			strSql="delete from ks_kcsj where ksh='"+Esc(strExamID)+"' and kch="+Num(strPlaceID);
 			ldb.ExecCommand(strSql);
 		}
@@ -105,6 +105,11 @@ namespace Sun.WebExam
 				strSql="update xs_ksxx set ksh='"+Esc(strExamID)+"',kch="+Num(strPlaceID)+",kcmc='"+Esc(strPlaceName)+"',kc="+ExamTimes.ToString()+",zwh='"+Esc(SeatNumb)+"',kszt='0',yksj='0' where xjh='"+Esc(StudentID)+"'";
 			else strSql="update xs_ksxx set ksh='"+Esc(strExamID)+"',kch="+Num(strPlaceID)+",kcmc='"+Esc(strPlaceName)+"',kc="+ExamTimes.ToString()+",zwh='"+Esc(SeatNumb)+"',sfpf='0',kszt='0',yksj=0,zxzt='0' where xjh='"+Esc(StudentID)+"'";
 			ldb.ExecCommand(strSql);
+		}
+		private void ResetStudents(string strWhere,params OleDbParameter[] prams)
+		{
+			strSql="update XS_KSXX set KSH='',KCH=0,KCMC='',KC=0,ZWH='',sfpf='0',kszt='0',yksj=0,zxzt='0' where "+strWhere;
+			ldb.ExecCommand(strSql,prams);
 		}
 		public void ResetStudentExamTimes(string strExamID)
 		{

@@ -294,8 +294,14 @@ namespace Sun.WebExam.Classes
         {
             string strZfs = "0";
             ds = new DataSet();
-            strSql = "select * from ks_ksxx where ?='所有考试' or KSH=?";
-            db.Exec4DS(strSql, "ks_ksxx", new OleDbParameter[] { new OleDbParameter("?", strKSH ?? "所有考试"), new OleDbParameter("?", strKSH ?? "") }, out ds);
+            strSql = "select * from ks_ksxx";
+            OleDbParameter[] prams = null;
+            if (!string.IsNullOrEmpty(strKSH) && strKSH != "所有考试")
+            {
+                strSql += " where KSH=?";
+                prams = new OleDbParameter[] { new OleDbParameter("?", strKSH) };
+            }
+            db.Exec4DS(strSql, "ks_ksxx", prams, out ds);
             if (ds.Tables[0].Rows.Count != 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
