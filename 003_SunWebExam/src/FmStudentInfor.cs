@@ -951,7 +951,7 @@ namespace Sun.WebExam
 							student.SaveExamNumbInfo(txtXJH.Text.Trim(),txtKD.Text.Trim(),txtExamNo.Text.Trim());
 
 						// Every new candidate starts with the placeholder picture from the Images
-						// folder. A missing file throws, and the catch below swallows it after the
+						// folder. A missing file throws, and the catch below reports it after the
 						// insert has already run.
 						string filename=Application.StartupPath+"\\Images\\NoPhoto.jpg";
 						FileStream fs=File.OpenRead(filename);
@@ -1006,8 +1006,9 @@ namespace Sun.WebExam
 					}
 					#endregion
 				}
-				catch
+				catch(Exception ex)
 				{
+					MessageBox.Show(ex.Message);
 				}
 			}
 		}
@@ -1060,9 +1061,9 @@ namespace Sun.WebExam
 						student.UpdatePhoto(ofdLoadPhoto.FileName,txtXJH.Text.Trim());
 						pbZP.Image= System.Drawing.Image.FromFile(ofdLoadPhoto.FileName);
 
-						// Rebinding with an empty filter drops any active search, so the full list
-						// is shown again.
-						DataBind("");
+						// Rebinding with the current filter keeps any active search, so the saved
+						// row index still points at the same candidate.
+						DataBind(dv.RowFilter);
 					}
 					catch(Exception ex)
 					{
@@ -1531,7 +1532,7 @@ namespace Sun.WebExam
 							// C:\pics\12345.jpg becomes 12345.jpg.
 							string shortfn=fn.Substring(fn.LastIndexOf(Path.DirectorySeparatorChar)+1);
 							// 取文件名
-							if (shortfn.EndsWith(".jpg")||shortfn.EndsWith(".gif")||shortfn.EndsWith(".bmp"))
+							if (shortfn.ToLower().EndsWith(".jpg")||shortfn.ToLower().EndsWith(".gif")||shortfn.ToLower().EndsWith(".bmp"))
 							{
 								// 去掉文件扩展名
 								shortfn=shortfn.Substring(0,shortfn.Length-4);

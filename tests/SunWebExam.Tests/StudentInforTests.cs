@@ -191,14 +191,17 @@ namespace SunWebExam.Tests
         {
             Add("9500001", "张三", "95000001");
             Add("9500002", "王五", "95000002");
+            Add("9500003", "李四", "95000003");
             byte[] byNumber = Picture(Path.Combine(Dir, "9500001.jpg"), ImageFormat.Jpeg);
             byte[] byName = Picture(Path.Combine(Dir, "王五.bmp"), ImageFormat.Bmp);
+            byte[] upperCase = Picture(Path.Combine(Dir, "9500003.JPG"), ImageFormat.Jpeg);
             C<FolderBrowserDialog>("folderBrowserDialog1").SelectedPath = Dir;
             Ui.OnModal = Accept;
             Ui.Click(fm, "btnPhoto_Click");
             Assert.Equal("录入完毕!", Ui.Messages[1]);
             Assert.Equal(byNumber, Q("select zp from xs_jbxx where xjh='9500001'"));
             Assert.Equal(byName, Q("select zp from xs_jbxx where xjh='9500002'"));
+            Assert.Equal(upperCase, Q("select zp from xs_jbxx where xjh='9500003'"));
         }
 
         [Fact]
