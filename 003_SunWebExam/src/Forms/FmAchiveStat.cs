@@ -1149,11 +1149,10 @@ namespace Sun.WebExam.Forms
 
 			axMSChart.ChartData = Sales;
 			axMSChart.Column = Int16.Parse("1");
-			// strKSH is null when the combo list is empty, so the Length check here would throw
-			// for that case.
+			// strKSH is null when the combo list is empty; that case gets the plain title.
 			if(strKSH =="所有考试")
 				axMSChart.Title.Text = strKSH + "的成绩统计指标图";
-			else if(strKSH.Length !=0)
+			else if(strKSH != null && strKSH.Length !=0)
 				axMSChart.Title.Text = "考试号为"+strKSH+"的成绩统计指标图";
 			else
 				axMSChart.Title.Text = "成绩统计指标图";
