@@ -65,9 +65,9 @@ namespace Sun.WebExam
                 //打印单批次
                 if (ds.Tables["zkz"].Rows.Count > 0)
                 {
-                    // The subreports get the first row's photo value, not a table.
-                    crenp.OpenSubreport("CRcg").SetDataSource(ds.Tables["zkz"].Rows[0]["zp"]);//子报表
-                    crenp.OpenSubreport("CRzkz").SetDataSource(ds.Tables["zkz"].Rows[0]["zp"]);
+                    // The subreports get the candidate table.
+                    crenp.OpenSubreport("CRcg").SetDataSource(ds.Tables["zkz"]);//子报表
+                    crenp.OpenSubreport("CRzkz").SetDataSource(ds.Tables["zkz"]);
                 }
                 crenp.Refresh();
                 FmExamNoPrint fm = new FmExamNoPrint();
@@ -99,8 +99,8 @@ namespace Sun.WebExam
                 crenp.SetDataSource(ds);
                 if (ds.Tables["zkz"].Rows.Count > 0)//打印单批次
                 {
-                    crenp.OpenSubreport("CRcg").SetDataSource(ds.Tables[0].Rows[0]["zp"]);//子报表
-                    crenp.OpenSubreport("CRzkz").SetDataSource(ds.Tables[0].Rows[0]["zp"]);
+                    crenp.OpenSubreport("CRcg").SetDataSource(ds.Tables["zkz"]);//子报表
+                    crenp.OpenSubreport("CRzkz").SetDataSource(ds.Tables["zkz"]);
                 }
                 crenp.Refresh();
                 FmExamNoPrint fm = new FmExamNoPrint();

@@ -48,7 +48,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public ReportDefinition ReportDefinition = new ReportDefinition();
 		public Database Database = new Database();
 		public List<ReportDocument> Subreports = new List<ReportDocument>();
-		/// <summary>The last data source given, when it is not a data set or table (a subreport's value).</summary>
+		/// <summary>The last data source given.</summary>
 		public object DataSource;
 
 		public virtual void SetDataSource(object data)
