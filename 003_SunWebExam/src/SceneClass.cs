@@ -303,6 +303,7 @@ namespace Sun.WebExam
             ldb.Exec4DS(query, "KS_KC", out ds);
             PlaceSeats[0] = Convert.ToInt32(ds.Tables["KS_KC"].Rows[0]["ps"].ToString().Trim());
             PlaceSeats[1] = Convert.ToInt32(ds.Tables["KS_KC"].Rows[0]["ls"].ToString().Trim());
+            ls = PlaceSeats[1];
             return PlaceSeats;
         }
 
