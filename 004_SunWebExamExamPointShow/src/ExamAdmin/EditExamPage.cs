@@ -1230,13 +1230,18 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
         /// </summary>
         private void btnPrintWord_Click(object sender, System.EventArgs e)
         {
-            // The export runs off the form's thread, so the dialog and the export do not block the
-            // message loop here.
+            // The export is started on a separate thread, which hands the dialog and the export
+            // back to the form's thread.
             thword=new Thread(new ThreadStart(Thprintword));
             thword.Start();
         }
         private void Thprintword()
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(Thprintword));
+                return;
+            }
             lock (this)
             {
                 SaveFileDialog strSaveDialog;
