@@ -1075,8 +1075,12 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 						// count of exams already starting that day up to the chosen time. For
 						// example, a start of 2 March 2024 with one earlier exam that day gives
 						// "2024321". Dates such as 1 December and 11 February both produce
-						// "2024121" as a prefix, so IDs from different days can coincide.
-						string ExamID=dtpExamInfoStartTime.Value.Year.ToString().Trim()+dtpExamInfoStartTime.Value.Month.ToString().Trim()+dtpExamInfoStartTime.Value.Day.ToString().Trim()+RS.Length;
+						// "2024121" as a prefix, so the number is raised until the ID is unused.
+						string ExamIDHead=dtpExamInfoStartTime.Value.Year.ToString().Trim()+dtpExamInfoStartTime.Value.Month.ToString().Trim()+dtpExamInfoStartTime.Value.Day.ToString().Trim();
+						int ExamIDNo=RS.Length;
+						string ExamID=ExamIDHead+ExamIDNo;
+						while(ds.Tables[0].Select("KSH='"+ExamID+"'").Length!=0)
+							ExamID=ExamIDHead+(++ExamIDNo);
 
 						eie.ExamInfoID=ExamID;
 						eie.ExamInfoName = txtExamInfoName.Text.Trim() ;
@@ -1222,12 +1226,15 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 				if(cbExamInfoModeName.Items.Count==0)
 				{
 					MessageBox.Show("没有可用的模板供您创建考试和查看考试，您先创建模板！");
-					// With no templates the panel is disabled. Only the visible branch that finds
-					// templates leaves it enabled as it was.
+					// With no templates the panel is disabled. The visible branch that finds
+					// templates enables it.
 					plExamInfoAdd.Enabled=false;
 				}
 				else
+				{
+					plExamInfoAdd.Enabled=true;
 					cbExamInfoModeName.SelectedIndex=0;
+				}
 				cbExemInfoLoginType.SelectedIndex=0;
 				txtExamInfoName.Text="";
 				dtpExamInfoStartTime.Value= System.DateTime .Now ;
