@@ -941,9 +941,9 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			bool InPut=false;
 			for(int i=0;i<10;i++)
 			{
-				// Accepts digit keys, keypad digits, Backspace and the period key. Any other key
+				// Accepts digit keys, keypad digits, Backspace, the period key, arrow keys, Delete and Tab. Any other key
 				// resets the box to "0".
-				if(strKeyCode=="D"+i||strKeyCode=="NumPad"+i||strKeyCode=="Back"||strKeyCode=="OemPeriod")
+				if(strKeyCode=="D"+i||strKeyCode=="NumPad"+i||strKeyCode=="Back"||strKeyCode=="OemPeriod"||strKeyCode=="Left"||strKeyCode=="Right"||strKeyCode=="Up"||strKeyCode=="Down"||strKeyCode=="Delete"||strKeyCode=="Tab")
 				{
 					InPut=true;
 				}
@@ -970,7 +970,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			if(!TxtValidate(sender ,e))
 			{
 				MessageBox.Show("该处应输入数字！");
-				this.txtRandomQuestionMark.Text="0";
+				(sender as TextBox).Text="0";
 			}
 			else
 			{
@@ -1048,7 +1048,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 				li.SubItems.Add(this.txtRandomQuestionCount.Text.Trim());
 				// Column 4 holds the row's total marks, not marks per question. For example, 10
 				// questions at 2 marks store 20. GetListViewMark sums this column.
-				li.SubItems.Add((int.Parse(this.txtRandomQuestionMark.Text.Trim())*int.Parse(this.txtRandomQuestionCount.Text.Trim())).ToString());
+				li.SubItems.Add((double.Parse(this.txtRandomQuestionMark.Text.Trim())*int.Parse(this.txtRandomQuestionCount.Text.Trim())).ToString());
 				this.lvRandomParam.Items.Add(li);
 				RushListViewJust();
 				this.txtRandomQuestionCount.Text="0";
@@ -1085,7 +1085,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			if(this.ThisSelectID.Trim()!="")
 			{
 				//试卷分数判断
-				if(int.Parse(this.lbSMark.Text.Trim())>= 0)
+				if(double.Parse(this.lbSMark.Text.Trim())>= 0)
 				{
 					if(this.txtRandomQuestionCount.Text.Trim()=="0"||this.txtRandomQuestionMark.Text.Trim()=="0")
 					{
@@ -1105,7 +1105,16 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 					}
 					else
 					{
-						MessageBox.Show("题库中没有一道相应的题目，您是否继续添加该参数？","提示",System.Windows.Forms.MessageBoxButtons.YesNo,MessageBoxIcon.Question);
+						if(MessageBox.Show("题库中没有一道相应的题目，您是否继续添加该参数？","提示",System.Windows.Forms.MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
+						{
+							this.ParamsAdd();
+							strAdmin=this.btnRandomParamAdd.Name.Trim();
+							this.Exec();
+							strAdmin="";
+							this.selectlV(ThisSelectID);
+
+							this.listViewInite();
+						}
 					}
 				}
 				else
