@@ -52,7 +52,7 @@ namespace  Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
                 if((type as ComboBox).Items[0].ToString().Trim()=="添加只读，隐藏，存档三种属性")
 				{
 					Describe=Describe+"“"+((type as ComboBox).SelectedItem as string).Trim()+"”  ";
-					par+=(type as ComboBox).SelectedIndex;
+					par+=(type as ComboBox).SelectedIndex+"–";
 				}
 				else if((type as ComboBox).Items.Count==2)
 				{
