@@ -413,6 +413,7 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
 		/// <summary>
 		/// The aa argument is not read.
 		/// </summary>
+		[STAThread]
 		static void Main(string[] aa)
 		{
             qs = new QuestionStoreroom();
