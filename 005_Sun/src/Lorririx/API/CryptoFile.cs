@@ -144,7 +144,7 @@ try{
 		//设置密钥IV
 		public void SetIV(string s)
 		{
-			if(s.Length!=8)
+			if(s.Length!=16)
 				iv=null;
 			else 
 			{
