@@ -103,7 +103,7 @@ namespace Sun.WebExam
         {
             #region variable
             ExamPageFountainEntity Epfe = new ExamPageFountainEntity();
-            Random Rm = new Random(unchecked((int)(System.DateTime.Now.Millisecond)));
+            Random Rm = new Random(Guid.NewGuid().GetHashCode());
 
             Epfe.ExamPageID = Rm.Next(1000, 9999999).ToString().Trim();
             Epfe.ModeID = dsMode.Tables[0].Select("MBID='" + modeId + "'")[0]["MBID"].ToString().Trim();
@@ -168,7 +168,7 @@ namespace Sun.WebExam
                     for (int j = 0; j < sl; j++)
                         if (Tx != "5")
                         {
-                            Rm = new Random(unchecked((int)(System.DateTime.Now.Millisecond)));
+                            Rm = new Random(Guid.NewGuid().GetHashCode());
                             DataRow[] dRow = DsQuestionGroup.Tables[0].Select("TX='" + Tx + "' and NYD='" + Nyd + "' and (" + Zsd + ") " + sWhere);
                             if (dRow.Length != 0)
                             {
@@ -197,7 +197,7 @@ namespace Sun.WebExam
                         }
                         else
                         {
-                            Rm = new Random(unchecked((int)(System.DateTime.Now.Millisecond)));
+                            Rm = new Random(Guid.NewGuid().GetHashCode());
                             DataRow[] dRow = DsQuestionGroup.Tables[0].Select("TX='" + Tx + "' and NYD='" + Nyd + "' and (" + Zsd + ") " + sWhere);
                             if (dRow.Length != 0)
                             {
@@ -573,8 +573,8 @@ namespace Sun.WebExam
 						}
 					}
 
-					String strSqlordel = "select top " + sSL + " *,rnd(" + (-System.DateTime.Now.Millisecond) + ") from " + ssTableName + " where TX='" + sTX.Replace("'", "''") + "' and " 
-					+ sZSD.Trim() +	" and NYD='" + sNYD.Replace("'", "''") + "' order by rnd(TH)" ;
+					String strSqlordel = "select top " + sSL + " *,rnd(" + (-System.DateTime.Now.Millisecond) + ") from " + ssTableName + " where TX='" + sTX.Replace("'", "''") + "' and (" 
+					+ sZSD.Trim() +	") and NYD='" + sNYD.Replace("'", "''") + "' order by rnd(TH)" ;
 
 					DataSet retds;
 					ldb.Exec4DS(strSqlordel, "tbl",out retds);
