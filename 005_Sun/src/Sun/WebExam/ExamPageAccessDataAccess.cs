@@ -83,9 +83,8 @@ namespace Sun.WebExam
 		/// <returns></returns>
 		public bool ExamPageDelect(String ExamPageID)
 		{
-			// A paper number that does not parse as a long becomes NULL, so the statement deletes
-			// nothing and the method returns false.
-			string sql="delete from KS_SJ where SJH=" + SqlNumber(ExamPageID.Trim());
+			// The paper number is quoted as text, the same way it is written on insert.
+			string sql="delete from KS_SJ where SJH='" + SqlText(ExamPageID.Trim()) + "'";
 			return (ldb.ExecCommand(sql)>0?true:false);
 		}
 		
