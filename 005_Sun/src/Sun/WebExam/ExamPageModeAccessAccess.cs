@@ -329,8 +329,10 @@ namespace Sun.WebExam
                             epfqe.QuestionMark = drPageXQ[j]["FS"].ToString().Trim();
                             epfqe.QuestionType = drPageXQ[j]["TX"].ToString().Trim();
                             DataRow[] drs = questiondstpe.Tables[0].Select("TH='" + epfqe.GroupQuestionID.Trim() + "'");
-                            // Unlike the single-argument overload, a missing question throws here,
-                            // and the catch turns it into a null result.
+                            // As in the single-argument overload, detail rows whose question no
+                            // longer exists are skipped.
+                            if (drs.Length == 0)
+                                continue;
                             DataRow drsd = drs[0];
                             if (drsd["TX"].ToString().Trim() == "5")
                             {
