@@ -119,10 +119,12 @@ namespace Sun.WebExam
             if (this[PageID] == null)
                 return;
             ExamPageFountainEntity[] o = new ExamPageFountainEntity[me.Length - 1];
+            bool removed = false;
             for (int i = 0,j=0; i < me.Length; i++,j++)
             {
-                if (me[i].ExamPageID.Trim() == PageID.Trim())
+                if (!removed && me[i].ExamPageID.Trim() == PageID.Trim())
                 {
+                    removed = true;
                     j--;
                     continue;
                 }
