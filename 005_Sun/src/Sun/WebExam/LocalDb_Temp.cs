@@ -110,7 +110,8 @@ namespace Sun.WebExam
             Open();
             OleDbCommand Comm = new OleDbCommand(CommText, conn);
             Comm.CommandType = CommandType.Text;
-            return Comm.ExecuteScalar() != null ? (int)Comm.ExecuteScalar() : 0;
+            object result = Comm.ExecuteScalar();
+            return (result != null && result != DBNull.Value) ? (int)result : 0;
 			
 		}
 
@@ -122,7 +123,8 @@ namespace Sun.WebExam
             if (prams.Length > 0)
                 foreach (OleDbParameter p in prams)
 				   Comm.Parameters.Add(p);
-            return Comm.ExecuteScalar() != null ? (int)Comm.ExecuteScalar() : 0;
+            object result = Comm.ExecuteScalar();
+            return (result != null && result != DBNull.Value) ? (int)result : 0;
 		}
 
 		public object ExecuteScalar(string CommText)
