@@ -120,14 +120,16 @@ namespace Sun.WebExam.BusinessEntity.WordTextFont
 		//通过选择栏占有字体的 文字 删除相应的文字对象
 		public void RemoveAt(string Text)
 		{
-			// Text is compared exactly, without Trim, unlike the indexer. Exactly one entry must
-			// match, or the copy overruns and throws.
+			// Text is compared exactly, without Trim, unlike the indexer. At least one entry must
+			// match, or the copy overruns and throws; only the first match is removed.
 			TextFontEntity[] TimuNoDelete = new TextFontEntity[me.Length-1];
+			bool removed = false;
 			for(int writer = 0,reader = 0;writer<me.Length;writer++,reader++)
 			{
-				if(me[writer].strTextContent == Text)
+				if(!removed && me[writer].strTextContent == Text)
 				{	
 					reader--;
+					removed = true;
 				}
 				else
 				{
