@@ -96,7 +96,7 @@ namespace Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic
             ExamPageFountainEntity epfe = new ExamPageFountainEntity();
             // The ExamPageID here is random and is not checked for uniqueness, unlike
             // ConstitutesExamPage(int), which redraws on collision.
-            Random r = new Random(DateTime.Now.Millisecond);
+            Random r = new Random(Guid.NewGuid().GetHashCode());
             //设置属性值
             epfe.ExamPageID = r.Next(1000, 9999999).ToString().Trim();
             // Row lookup goes by the field modeId, not by DsMode, so the constructor must have set
@@ -177,11 +177,10 @@ namespace Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic
                 for (int i = 0; i < questioncount; i++)
                     if (questiontype != "5")
                     {
-                        // A fresh Random seeded from the millisecond is made on every pass, and
-                        // passes in the same millisecond get the same seed. Repeats are still
+                        // A fresh Random with its own seed is made on every pass. Repeats are
                         // avoided because each drawn TH is excluded from the next Select through
                         // strWhere.
-                        r = new Random(DateTime.Now.Millisecond);
+                        r = new Random(Guid.NewGuid().GetHashCode());
                         DataRow[] drsc = DsQuestionGroup.Tables[0].Select("TX='" + questiontype + "' and NYD='" + questionNYD + "' and (" + questionken + ") "+strWhere);
                         //判断
                         if (drsc.Length != 0)
@@ -211,7 +210,7 @@ namespace Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic
                     }
                     else
                     {
-                        r = new Random(DateTime.Now.Millisecond);
+                        r = new Random(Guid.NewGuid().GetHashCode());
                         DataRow[] drsc = DsQuestionGroup.Tables[0].Select("TX='" + questiontype + "' and NYD='" + questionNYD + "' and (" + questionken + ") "+strWhere);
                         //判断
                         if (drsc.Length != 0)
@@ -639,12 +638,11 @@ namespace Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic
                     for (int rn = 0; rn < dT.Tables[rm].Rows.Count; rn++)
                     {
                         // Rows from tables after the first are copied into table 0 column by
-                        // column, starting at column 1. Column 0 of each appended row is therefore
-                        // left at its default.
+                        // column, starting at column 0.
                         if (rm != 0)
                         {
                             DataRow dr = dT.Tables[0].NewRow();
-                            for (int i = 1; i < dT.Tables[0].Columns.Count; i++)
+                            for (int i = 0; i < dT.Tables[0].Columns.Count; i++)
                             {
                                 if (dT.Tables[rm].Rows[rn].RowState == DataRowState.Deleted)
                                     rn++;
