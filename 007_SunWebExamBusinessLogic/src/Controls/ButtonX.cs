@@ -109,6 +109,7 @@ namespace Sun.WebExam.BusinessLogic.Controls
         /// <param name="e"></param>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             if (this.BackgroundImage != null)
             {
 
@@ -121,6 +122,7 @@ namespace Sun.WebExam.BusinessLogic.Controls
         //移动控件事件
         protected override void OnMove(EventArgs e)
         {
+            base.OnMove(e);
             this.isRegion = false;//恢复成矩形控件
         }
 
@@ -130,6 +132,7 @@ namespace Sun.WebExam.BusinessLogic.Controls
         /// <param name="e"></param>
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             if (BackgroundImage != null)
             {
                 Graphics g = base.CreateGraphics();
@@ -197,6 +200,7 @@ namespace Sun.WebExam.BusinessLogic.Controls
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             if (moEventImage != null)
             {
                 Graphics g = base.CreateGraphics();
@@ -211,6 +215,7 @@ namespace Sun.WebExam.BusinessLogic.Controls
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             if (moPressImage != null)
             {
                 Graphics g = base.CreateGraphics();
@@ -225,6 +230,7 @@ namespace Sun.WebExam.BusinessLogic.Controls
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            base.OnMouseUp(e);
             base.Invalidate();
         }
 
