@@ -169,8 +169,9 @@ namespace Sun.WebExam.BusinessLogic.Controls
         /// </summary>
         public void PerformStep()
         {
-            this.w = this.step * pxstep;
-            this.label2.Width = this.label2.Width + Convert.ToInt32(w);
+            this.values = Math.Min(this.values + this.step, this.maxValue);
+            this.w = this.values * pxstep;
+            this.label2.Width = Convert.ToInt32(w);
         }
 
         /// <summary>
