@@ -125,7 +125,7 @@ namespace Sun.WebExam.BusinessLogic
 
 		public void SetIV( string s )
 		{
-			if ( s.Length != 8 )
+			if ( s.Length != symm.BlockSize / 8 )
 				iv = null;
 			else
 			{
