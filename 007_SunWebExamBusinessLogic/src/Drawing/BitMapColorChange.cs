@@ -76,6 +76,7 @@ namespace Sun.WebExam.BusinessLogic.Drawing
             re.MakeEmpty();
             g.Dispose();
             bool isStrat=false;
+            bool startAdded = false;
             RectangleF b;
             b=new RectangleF();
             b.Height=1;
@@ -111,7 +112,7 @@ namespace Sun.WebExam.BusinessLogic.Drawing
                                     PointF p = new PointF(with-broderRon, b.Y);
                                     al.Add(p);
                                 }
-                               else if ((with != 0) && ((with - broderRon - (b.X + broderRon)) <= 0))
+                               else if (startAdded && (with != 0) && ((with - broderRon - (b.X + broderRon)) <= 0))
                                {
                                    al.RemoveAt(al.Count - 1);
                                 
@@ -126,6 +127,7 @@ namespace Sun.WebExam.BusinessLogic.Drawing
                         // set one pixel past the current column plus B, on the current row.
                         b.X = Convert.ToSingle(with)+1+B;
                         b.Y = Convert.ToSingle(height);
+                        startAdded = (with != 0) && (height % 3) == 0;
                         if ((with != 0) && (height % 3) == 0)
                         {
                             PointF p = new PointF(b.X + broderRon, b.Y);
