@@ -29,6 +29,8 @@ namespace Sun.WebExam.BusinessLogic.ExamPageAdmLogic
 
             WordApp wa = new WordApp();
             wa.Open();
+            try
+            {
             for (Int32 i = 0; i < tfee.Count; i++)
             {
                 if(tfee[i].strTextContent.Trim().Substring(0,1)=="[")
@@ -54,10 +56,14 @@ namespace Sun.WebExam.BusinessLogic.ExamPageAdmLogic
                     wa.InsertText(tfee[i]);
                 }
             }
-            // The document is saved before Word is closed, and Quit runs only if nothing above
+            // The document is saved before Word is closed, and Quit runs even if something above
             // throws.
             wa.SaveAs(savePath.Trim());
-            wa.Quit();
+            }
+            finally
+            {
+                wa.Quit();
+            }
         }
         public ExamPageAccessLogic()
         {
@@ -279,6 +285,8 @@ namespace Sun.WebExam.BusinessLogic.ExamPageAdmLogic
         {
             WordApp wa = new WordApp();
             wa.Open();
+            try
+            {
             for (Int32 i = 0; i < tfee.Count; i++)
             {
                 // Empty or whitespace content throws at the Substring on the next line.
@@ -302,7 +310,11 @@ namespace Sun.WebExam.BusinessLogic.ExamPageAdmLogic
                 }
             }
             wa.SaveAs(savePath.Trim());
-            wa.Quit();
+            }
+            finally
+            {
+                wa.Quit();
+            }
         }
         public ExamPageLogic()
         {
