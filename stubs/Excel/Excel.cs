@@ -33,6 +33,7 @@ namespace Excel
         public Sheets Worksheets = new Sheets();
         public Workbook()
         {
+            Worksheets.Book = this;
             for (int i = 1; i <= 3; i++)
                 Worksheets.Items.Add(new Worksheet(this, Book.CreateSheet("Sheet" + i)));
         }
@@ -40,8 +41,16 @@ namespace Excel
 
     public class Sheets
     {
+        internal Workbook Book;
         internal List<Worksheet> Items = new List<Worksheet>();
+        public int Count { get { return Items.Count; } }
         public object this[int index] { get { return Items[index - 1]; } }
+        public object Add(object before, object after, object count, object type)
+        {
+            Worksheet sheet = new Worksheet(Book, Book.Book.CreateSheet("Sheet" + (Items.Count + 1)));
+            Items.Add(sheet);
+            return sheet;
+        }
     }
 
     public class Worksheet

@@ -15,6 +15,8 @@ namespace Sun.WebExam.BusinessLogic.ExcelHelper
 			object missing = System.Reflection.Missing.Value;    
             //首先创建一个新的excel程序
 			Excel.Application app = new Excel.Application();
+			try
+			{
 
 			app.Workbooks.Add(missing);
             
@@ -25,6 +27,8 @@ namespace Sun.WebExam.BusinessLogic.ExcelHelper
             for(int k=0;k<dt.Length;k++)
             {
                 //获得一个页！其中Sheet的序列是从1开始的！
+                 if (k+1 > sheets.Count)
+                     sheets.Add(missing, sheets[sheets.Count], missing, missing);
                  worksheet = (Excel.Worksheet)sheets[k+1];
 			    
 			    //写入数据
@@ -52,9 +56,13 @@ namespace Sun.WebExam.BusinessLogic.ExcelHelper
 				    }
             }
 			worksheet._SaveAs(strExcelFileName,missing,missing, missing, missing,missing, missing, missing, missing);
+			}
+			finally
+			{
 		    app.Quit();
 		    app = null;
 		    GC.Collect();
+			}
 		}
 		///从Excel中导入
 		/**
