@@ -61,6 +61,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 		public QuestionGroup(string connectionStr,string questionGroupid)
 		{
 			 qda = new QuestionDataAccess(questionGroupid);
+			 ConnectionString = connectionStr;
 			 ((QuestionDataAccess)qda).ConnectionString=connectionStr;
              // Only "1" and "2" are mapped. Any other code leaves questionGroupID empty, so
              // IsQuestionGroup returns false and update and delete do nothing.
@@ -677,12 +678,12 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
         /// <param name="questionType">试题类型</param>
         public void QuestionsDelete(string[] strID, string questionType)
         {
-            // Only type "5" folders are removed here. Directory.Delete throws if a folder does not
-            // exist.
+            // Only type "5" folders are removed here, and only if they exist.
             if (questionType.Trim() == "5")
             {
                 for (int i = 0; i < strID.Length; i++)
-                    Directory.Delete(Application.StartupPath + "\\" + QuestionGroupID.Trim() + "\\" + strID[i].Trim(), true);
+                    if (Directory.Exists(Application.StartupPath + "\\" + QuestionGroupID.Trim() + "\\" + strID[i].Trim()))
+                        Directory.Delete(Application.StartupPath + "\\" + QuestionGroupID.Trim() + "\\" + strID[i].Trim(), true);
             }
             DeleteArrayID(QuestionGroupDataAccess.SqlConnectionString, "ST_TK_" + questionGroupID.Trim(), strID);
             QuestionSelect(SelectQuestionType);
