@@ -254,6 +254,10 @@ namespace SunWebExam.Tests
             Get<TextBox>(qa, "txtQuestionSelectName").Text = "苹果";
             Assert.Equal(2, qa.qgSingle.Items.Count);
             Assert.Equal("T10苹果派", qa.qgSingle.Items[1].SubItems[2].Text);
+            Row("9108", "T10橘''s", "1", "2", "0", "", "A");
+            Get<TextBox>(qa, "txtQuestionSelectName").Text = "'s"; // a quote in the search text
+            Assert.Equal(1, qa.qgSingle.Items.Count);
+            Assert.Equal("T10橘's", qa.qgSingle.Items[0].SubItems[2].Text);
         }
 
         [Fact]

@@ -96,9 +96,9 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 		/// </summary>
 		public QuestionGroupAccess(string connectionStr,string questionGroupid)
 		{
-			// This constructor leaves ConnectionString empty and, for group numbers other than "1"
-			// or "2", leaves questionGroupID empty, so IsQuestionGroup returns false until
-			// QuestionGroupID is assigned.
+			// For group numbers other than "1" or "2" this constructor leaves questionGroupID
+			// empty, so IsQuestionGroup returns false until QuestionGroupID is assigned.
+			this.ConnectionString = connectionStr;
 			qda = new QuestionDataAccessAccess(questionGroupid);
 			(qda as QuestionDataAccessAccess).ConnectionString = connectionStr;
 			if (questionGroupid.Trim() == "1")
@@ -167,9 +167,8 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 		public bool QuestionAdd(Sun.WebExam.BusinessEntity.QuestionGroupAdmin.QuestionEntity qu)
 		{
 			DataSet ds = this.qda.QuestionSelect();
-			// The question text is spliced into the filter unescaped, so a text containing a
-			// single quote breaks the Select expression.
-			DataRow[] drs = ds.Tables[0].Select("TMMS='" + qu.questionContent.Trim() + "'");
+			// Single quotes in the question text are doubled for the Select expression.
+			DataRow[] drs = ds.Tables[0].Select("TMMS='" + qu.questionContent.Trim().Replace("'", "''") + "'");
 			if(drs.Length!=0)
 			{
 				if(MessageBox.Show("题库中已经存在了同样的题目描述，您是否继续添加？",
@@ -282,7 +281,10 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 				// up.
 				string strFilePath = ds.Tables[0].Select("TH='" + ID.Trim() + "'")[0]["TP"].ToString();
 				this.qda.QuestionDelete(ID);
+				string strDirPath = Application.StartupPath + "\\" + this.QuestionGroupID.Trim() + "\\" + ID.Trim();
+				if(strFilePath.IndexOf("\\") == -1) strFilePath = strDirPath + "\\" + strFilePath;
 				if(System.IO.File.Exists(strFilePath)) System.IO.File.Delete(strFilePath);
+				if(System.IO.Directory.Exists(strDirPath)) System.IO.Directory.Delete(strDirPath,true);
 				this.QuestionSelect(this.SelectQuestionType.Trim());
 				return true;
 			}
@@ -495,8 +497,8 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 			//*更加条件显示要显示的项*
 			DataSet ds = this.QuestionSelect(this.SelectQuestionType);
 			// sql must be a filter prefix that ends in an opened LIKE pattern, such as "TMMS
-			// like('%"; the search text is appended with "%')" and is not escaped.
-			DataRow[] drs = ds.Tables["RowFilterTable"].Select(sql + ID + "%')");
+			// like('%"; the search text is appended with "%')", with quotes and brackets escaped.
+			DataRow[] drs = ds.Tables["RowFilterTable"].Select(sql + EscapeLikeText(ID) + "%')");
 			this.IsFirst = false;
 			//*进行控件值的初始化*
 			if(this.SelectQuestionType == "1" | this.SelectQuestionType == "2")
@@ -573,6 +575,18 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
 		public void QuestionsSelectContent(string Content)
 		{
 			this.QuestionsSelectID(Content,"TMMS like('%");
+		}
+
+		private static string EscapeLikeText(string value)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach(char c in value)
+			{
+				if(c == '[' || c == ']') sb.Append("[").Append(c).Append("]");
+				else if(c == '\'') sb.Append("''");
+				else sb.Append(c);
+			}
+			return sb.ToString();
 		}
 
 		/// <summary>
