@@ -275,14 +275,14 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
             if (flag == true)
             {
                 // The database call receives the new name and the current ID, never UpdateID,
-                // while the tile below is given UpdateID. The return value of the database call is
-                // ignored.
-                qa.QuestionGroupUpdate(UpdateName,this.selectID.Trim());
-                for (int i = 0; i < this.panel1.Controls.Count; i++)
+                // so the tile below keeps the current ID. The tile is changed only when the
+                // database call succeeds.
+                flag = qa.QuestionGroupUpdate(UpdateName,this.selectID.Trim());
+                for (int i = 0; flag && i < this.panel1.Controls.Count; i++)
                 {
                     if (((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupID == Int32.Parse((this.selectID)))
                     {
-                        ((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupID = Int32.Parse(UpdateID);
+                        ((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupID = Int32.Parse(this.selectID);
                         ((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupName = UpdateName;
                         this.panel1.Controls[i].Invalidate();
                         tt.SetToolTip(((QuestionGroupEntity)this.panel1.Controls[i])
