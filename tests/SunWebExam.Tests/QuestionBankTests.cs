@@ -311,7 +311,7 @@ namespace SunWebExam.Tests
             Access.ExecNonQuery(LocalDb.strConn, "insert into [ST_CZT_9112](TH,MS,CZM,CS1,CS2,CS3,CS4,CS5,CS6,CS7,CS8,SFJF) values(" + LastTH("9112") + ",'T10加粗',3,'a','','','','','','','',1)");
             Directory.CreateDirectory(Path.Combine(Dir("9112"), LastTH("9112")));
             File.WriteAllText(Path.Combine(Dir("9112"), LastTH("9112") + "/a.doc"), "y");
-            string folder = Path.Combine(Path.GetTempPath(), "t10export" + Environment.TickCount);
+            string folder = Path.Combine(Path.GetTempPath(), "t10.export" + Environment.TickCount); // a dot in a parent folder
             Directory.CreateDirectory(folder);
 
             Pick(qs, "9112");

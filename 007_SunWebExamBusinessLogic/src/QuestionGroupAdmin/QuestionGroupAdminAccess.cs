@@ -630,11 +630,12 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
             saveFileDialog1.FileName = SelectName;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                // Everything before the first dot in the full path becomes the export folder.
-                // C:\out\bank.xls gives C:\out\bank, while C:\a.b\x.xls gives C:\a.
-                string filename = saveFileDialog1.FileName; ss = filename.Split('.')[0];
+                // The full path without its extension becomes the export folder.
+                // C:\out\bank.xls gives C:\out\bank, while C:\a.b\x.xls gives C:\a.b\x.
+                string filename = saveFileDialog1.FileName; ss = Path.Combine(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename));
                 Pathh = ss;
                 Fname = saveFileDialog1.FileName;
+                dtG = new DataTable[] { dtt[0].Copy(), dtt[1].Copy() };
                 th.Start();
             }
             return ss;
