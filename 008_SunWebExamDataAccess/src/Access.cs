@@ -186,7 +186,7 @@ namespace Sun.WebExam.DataAccess
                 cmd.CommandType = CommandType.Text;
                 if (Examine(pr) == "OleDbParameter[]")
                     AddSqlParameter(cmd, pr);
-                dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader(Examine(Connection) == "String" ? CommandBehavior.CloseConnection : CommandBehavior.Default);
                 return dr;
             }
             else if (Examine(Comm) == "OleDbCommand")
@@ -196,7 +196,7 @@ namespace Sun.WebExam.DataAccess
                 ((OleDbCommand)Comm).Connection = conn;
                 if (Examine(pr) == "OleDbParameter[]")
                     AddSqlParameter((OleDbCommand)Comm, pr);
-                dr = ((OleDbCommand)Comm).ExecuteReader();
+                dr = ((OleDbCommand)Comm).ExecuteReader(Examine(Connection) == "String" ? CommandBehavior.CloseConnection : CommandBehavior.Default);
                 return dr;
             }
             else if (Examine(Comm) == "NoObject")
