@@ -59,7 +59,8 @@ namespace Sun.WebExam.DataAccess.ExamPageAdm
 		{
 			//删除试卷以及相关的题目
 			string sql_del_papr="delete from KS_SJ where SJH=?";
-            // Only the KS_SJ row is deleted here.
+            // The KS_SJXQ question rows and the KS_SJ row are deleted here.
+            Access.ExecNonQuery(ConnectionString, "delete from KS_SJXQ where SJH=?", new OleDbParameter[] { new OleDbParameter("?", ExamPageID.Trim ()) });
             bool flag = Access.ExecNonQuery(ConnectionString, sql_del_papr, new OleDbParameter[] { new OleDbParameter("?", ExamPageID.Trim ()) }) > 0;
 			return flag;
 		}
