@@ -61,7 +61,8 @@ namespace Sun.WebExam.DataAccess.ExamPageAdm
 		{
 			//删除试卷以及相关的题目
 			string sql_del_papr="delete KS_SJ where SJH=@SJH";
-            // Only the KS_SJ row is deleted here.
+            // The KS_SJ row and its KS_SJXQ question rows are deleted here.
+            SqlServer.ExecNonQuery(ConnectionString, "delete KS_SJXQ where SJH=@SJH", new SqlParameter[] { new SqlParameter("@SJH", ExamPageID.Trim ()) });
             bool flag = SqlServer.ExecNonQuery(ConnectionString, sql_del_papr, new SqlParameter[] { new SqlParameter("@SJH", ExamPageID.Trim ()) }) > 0;
 			return flag;
 		}
