@@ -286,7 +286,10 @@ namespace Sun.WebExam.DataAccess.ExamPageModeAccess
                             epfqe.QuestionMark = daXQ[eqIndex]["FS"].ToString().Trim();
                             epfqe.QuestionType = daXQ[eqIndex]["TX"].ToString().Trim();
 
-                            DataRow r1 = dsQ.Tables[0].Select("TH='" + epfqe.GroupQuestionID.Trim() + "'")[0];
+                            DataRow[] rq = dsQ.Tables[0].Select("TH='" + epfqe.GroupQuestionID.Trim() + "'");
+                            if (rq.Length == 0)
+                                continue;
+                            DataRow r1 = rq[0];
                             if (r1["TX"].ToString().Trim() == "5")
                             {
                                 DataRow[] daCZ = driveTable.Select("TH='" + r1["TH"].ToString().Trim() + "'");
