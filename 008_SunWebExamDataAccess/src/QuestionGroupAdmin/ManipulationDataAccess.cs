@@ -39,7 +39,10 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
         public static string GetQuestionID(string GroupID)
         {
             string sql = "select max(TH) from [ST_TK_" + ReturnGroupID(GroupID) + "]";
-            return (int.Parse(SqlServer.ExecScalar(connectionString, sql).ToString()) + 1).ToString();
+            string max = Convert.ToString(SqlServer.ExecScalar(connectionString, sql));
+            if (max.Trim() == "")
+                return "1";
+            return (int.Parse(max) + 1).ToString();
         }
 
         private static void CreateDir(string path)
