@@ -19,7 +19,10 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
         public static string GetQuestionID(string GroupID)
         {
             string sql = "select max(TH) from [ST_TK_" + ReturnGroupID(GroupID) + "]";
-            return (int.Parse(Access.ExecScalar(QuestionGroupDataAccessAccess.OleDbConnectionString, sql).ToString()) + 1).ToString();
+            string max = Convert.ToString(Access.ExecScalar(QuestionGroupDataAccessAccess.OleDbConnectionString, sql));
+            if (max.Trim() == "")
+                return "1";
+            return (int.Parse(max) + 1).ToString();
         }
 
         private static string ReturnGroupID(string s)
@@ -49,10 +52,10 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
             if (!File.Exists(path))
             {
                 Directory.CreateDirectory(path.Substring(0, path.LastIndexOf("\\")));
-                File.Create(path);
+                File.Create(path).Dispose();
             }
             else
-                File.Create(path);
+                File.Create(path).Dispose();
         }
 
         private static void CreateWindowsDir(ManipulationEntity me, string QuestionGroup)
