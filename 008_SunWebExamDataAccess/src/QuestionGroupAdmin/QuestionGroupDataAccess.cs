@@ -165,8 +165,8 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
             else
                 sID = ID.Trim();
 
-            string sqlSelect = "select * from ST_TK_" + sID;
-            string sqlSelectT = "SELECT * from ST_CZT_" + sID;
+            string sqlSelect = "select * from [ST_TK_" + sID.Replace("]", "]]") + "]";
+            string sqlSelectT = "SELECT * from [ST_CZT_" + sID.Replace("]", "]]") + "]";
 
             DataSet ds1 = new DataSet();
             ds1 = SqlServer.ExecDataSet(sqlConnectionString.Trim(), sqlSelect);
