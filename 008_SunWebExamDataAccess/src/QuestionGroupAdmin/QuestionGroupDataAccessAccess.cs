@@ -119,9 +119,9 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
 
 
 
-            string Tk = "select * from ST_TK_" + NewID;
+            string Tk = "select * from [ST_TK_" + NewID.Replace("]", "]]") + "]";
 
-            string Czt = "SELECT * from ST_CZT_" + NewID;
+            string Czt = "SELECT * from [ST_CZT_" + NewID.Replace("]", "]]") + "]";
 
             DataSet dsTk = new DataSet();
             dsTk = Access.ExecDataSet(oleDbConnectionString.Trim(), Tk);
