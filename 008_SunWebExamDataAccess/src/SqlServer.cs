@@ -94,7 +94,8 @@ namespace Sun.WebExam.DataAccess
 			this.Open();
 			SqlCommand cmd=new SqlCommand(CommText,con);
 			cmd.CommandType=CommandType.Text;
-			return cmd.ExecuteScalar()!=null?(int)cmd.ExecuteScalar():0;
+			object result=cmd.ExecuteScalar();
+			return (result!=null && result!=DBNull.Value)?(int)result:0;
 		}
 		//执行SQL语句（有返回值,带参数）
 		public  int ExecScalar(string CommText,SqlParameter[] prams)
@@ -108,7 +109,8 @@ namespace Sun.WebExam.DataAccess
 				foreach(SqlParameter parameter in prams)
 					cmd.Parameters.Add(parameter);
 			}
-			return cmd.ExecuteScalar()!=null?(int)cmd.ExecuteScalar():0;
+			object result=cmd.ExecuteScalar();
+			return (result!=null && result!=DBNull.Value)?(int)result:0;
 		}
 
 		//执行SQL语句（有返回值）
@@ -362,7 +364,7 @@ namespace Sun.WebExam.DataAccess
 				cmd.CommandType = CommandType.Text;
 				if(Examine(pr)=="SqlParameter[]")
 					AddSqlParameter(cmd,pr);
-				rv=cmd.ExecuteReader();
+				rv=cmd.ExecuteReader(Connection is string?CommandBehavior.CloseConnection:CommandBehavior.Default);
 
 				return rv;
 			}
@@ -373,7 +375,7 @@ namespace Sun.WebExam.DataAccess
 				((SqlCommand)Comm).Connection = dbconn;   //change the connection;
 				if(Examine(pr)=="SqlParameter[]")
 					AddSqlParameter((SqlCommand)Comm,pr);
-				rv = ((SqlCommand)Comm).ExecuteReader();
+				rv = ((SqlCommand)Comm).ExecuteReader(Connection is string?CommandBehavior.CloseConnection:CommandBehavior.Default);
 				
 				return rv;
 			}
