@@ -117,9 +117,10 @@ namespace Sun.WebExam.Classes {
             Open();
             OleDbCommand Comm = new OleDbCommand(CommText, conn);
             Comm.CommandType = CommandType.Text;
-            // Only a null result maps to 0. Any non-null value is unboxed as int, so the query
-            // must yield an Int32 column.
-            return Comm.ExecuteScalar() != null ? (int)Comm.ExecuteScalar() : 0;
+            // A null or database-null result maps to 0. Any other value is unboxed as int, so the
+            // query must yield an Int32 column.
+            object result = Comm.ExecuteScalar();
+            return (result != null && result != DBNull.Value) ? (int)result : 0;
         }
 
         /// <summary>
@@ -137,7 +138,8 @@ namespace Sun.WebExam.Classes {
                     Comm.Parameters.Add(p);
             }
 
-            return Comm.ExecuteScalar() != null ? (int)Comm.ExecuteScalar() : 0;
+            object result = Comm.ExecuteScalar();
+            return (result != null && result != DBNull.Value) ? (int)result : 0;
         }
 
         public object ExecuteScalar(string CommText) {
@@ -374,7 +376,8 @@ namespace Sun.WebExam.Classes {
             Open();
             OleDbCommand Comm = new OleDbCommand(CommText, conn);
             Comm.CommandType = CommandType.Text;
-            return Comm.ExecuteScalar() != null ? (int)Comm.ExecuteScalar() : 0;
+            object result = Comm.ExecuteScalar();
+            return (result != null && result != DBNull.Value) ? (int)result : 0;
         }
 
         /// <summary>
@@ -391,7 +394,8 @@ namespace Sun.WebExam.Classes {
                     Comm.Parameters.Add(p);
             }
 
-            return Comm.ExecuteScalar() != null ? (int)Comm.ExecuteScalar() : 0;
+            object result = Comm.ExecuteScalar();
+            return (result != null && result != DBNull.Value) ? (int)result : 0;
         }
 
         public object ExecuteScalar(string CommText) {
