@@ -312,8 +312,9 @@ namespace Sun.WebExam.DataAccess.ExamPageModeAccess
                             epfqe.QuestionType = dr1[j]["TX"].ToString().Trim();
 
                             DataRow[] dr2 = DS_ALL.Tables[0].Select("TH='" + epfqe.GroupQuestionID.Trim() + "'");
-                            // Unlike the one-argument overload, a missing bank question throws
-                            // here, and the whole method returns null.
+                            // As in the one-argument overload, a missing bank question is skipped.
+                            if (dr2.Length == 0)
+                                continue;
                             DataRow dr = dr2[0];
                             if (dr["TX"].ToString().Trim() == "5")
                             {
