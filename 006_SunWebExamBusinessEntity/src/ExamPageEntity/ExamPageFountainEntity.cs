@@ -214,13 +214,15 @@ namespace Sun.WebExam.BusinessEntity.ExamPageEntity
 		//通过试卷题号删除相应题目
 		public void RemoveAt(string PageQuestionID)
 		{
-			// Assumes exactly one match: with no match the last write overruns the shorter array
-			// and throws, and with several matches count no longer equals the array length.
+			// Assumes a match: with none the last write overruns the shorter array and throws.
+			// Only the first match is removed.
 			ExamPageFountainQuestionEntity[] QitaTimu = new ExamPageFountainQuestionEntity[me.Length-1];
+			bool removed = false;
 			for(int writer = 0,reader = 0;writer<me.Length;writer++,reader++)
 			{
-				if(me[writer].PageQuestionID.Trim() == PageQuestionID.Trim())
+				if(!removed && me[writer].PageQuestionID.Trim() == PageQuestionID.Trim())
 				{	
+					removed = true;
 					// Holding reader back makes the next kept item fill the slot the removed item
 					// would have used.
 					reader--;

@@ -270,14 +270,16 @@ namespace Sun.WebExam.BusinessEntity.ExamPageModeEntity
 		//先到 试卷集 里找到 试卷编号 ,删掉相应的试卷
 		public void RemoveAt(string PageID)
 		{
-			// There must be exactly one paper with PageID: with none the copy overruns and throws,
-			// and on an empty collection me is null.
+			// There must be a paper with PageID: with none the copy overruns and throws, and on an
+			// empty collection me is null. Only the first match is removed.
 			Sun.WebExam.BusinessEntity.ExamPageEntity.ExamPageFountainEntity[] QitaTimu = new Sun.WebExam.BusinessEntity.ExamPageEntity.ExamPageFountainEntity[me.Length-1];
+			bool removed = false;
 			for(int writer = 0,reader = 0;writer<me.Length;writer++,reader++)
 			{
-				if(me[writer].ExamPageID.Trim() == PageID.Trim())
+				if(!removed && me[writer].ExamPageID.Trim() == PageID.Trim())
 				{	
 					reader--;
+					removed = true;
 				}
 				else
 				{
