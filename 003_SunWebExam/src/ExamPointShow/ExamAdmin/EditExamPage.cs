@@ -1230,6 +1230,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
            // The export runs on its own thread. Thprintword locks this form, so a second click
            // waits for the first export to finish.
            thword = new Thread(new ThreadStart(Thprintword));
+            thword.SetApartmentState(ApartmentState.STA);
             thword.Start();
         }
         Thread thword;
