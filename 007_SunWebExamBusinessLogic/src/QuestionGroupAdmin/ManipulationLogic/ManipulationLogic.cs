@@ -44,7 +44,7 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin.ManipulationLogic
             if (path.IndexOf(".") != -1)
             {
                 Directory.CreateDirectory(path.Substring(0, path.LastIndexOf("\\")));
-                File.Create(path);
+                File.Create(path).Dispose();
             }
             else
                 Directory.CreateDirectory(path);
