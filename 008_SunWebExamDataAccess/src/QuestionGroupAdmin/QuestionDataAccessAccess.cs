@@ -95,7 +95,10 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
         public string GetQuestionID(string GroupID)
         {
             string sql = "select max(TH) from [ST_TK_" + ReturnGroupID(GroupID) + "]";
-            return (int.Parse(Access.ExecScalar(Connection, sql).ToString()) + 1).ToString();
+            string max = Convert.ToString(Access.ExecScalar(Connection, sql));
+            if (max.Trim() == "")
+                return "1";
+            return (int.Parse(max) + 1).ToString();
         }
         public static string Go(string s)
         {
