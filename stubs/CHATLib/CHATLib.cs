@@ -1,5 +1,5 @@
 // Compile-level stand-in for the CHATLib ActiveX interop assembly (the Chat control that
-// 002_AxCHATLib wraps). There is no COM here; nothing in the program creates AxChat.
+// src/AxCHATLib wraps). There is no COM here; nothing in the program creates AxChat.
 namespace CHATLib
 {
     public interface _DChat
