@@ -35,7 +35,7 @@ namespace Excel
         {
             Worksheets.Book = this;
             for (int i = 1; i <= 3; i++)
-                Worksheets.Items.Add(new Worksheet(this, Book.CreateSheet("Sheet" + i)));
+                Worksheets.Add(null, null, null, null);
         }
     }
 

@@ -150,6 +150,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
             {
                 ///考试编号
                 string kksh;
+                string path = this.questionPath + @"\DownLoad\" + @"UniExaminfo";
                 //获取考试编号
                 DataSet DswXs_KsxxInFor = Sun.WebExam.DataAccess.Access.ExecDataSet(ConnectionString, "select * from XS_KSXX where ZKZH='" + (CertitficateID ?? "").Replace("'", "''") +"'" );
                 kksh = DswXs_KsxxInFor.Tables[0].Select("ZKZH='" + CertitficateID + "'")[0]["KSH"].ToString().Trim();
@@ -197,9 +198,8 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                     }
                     else
                     {
-                        // From here on path points at the download folder, and it is also
-                        // the root that images and task folders are copied from.
-                        string path = this.questionPath + @"\DownLoad\" + @"UniExaminfo";
+                        // path points at the download folder, which is also the root that
+                        // images and task folders are copied from.
 
                         System.Data.DataSet ckds = new DataSet();
                         ckds.ReadXml(path + "\\ks_ksxx.xml");
@@ -309,7 +309,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                                 return false;
                             if (epmlec.Count == 0)
                                 return false;
-                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath + @"\DownLoad\" + @"UniExaminfo", ExamIDD, CertitficateID);
+                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", path, ExamIDD, CertitficateID);
                         }
                         else
                         {
@@ -318,7 +318,7 @@ namespace Sun.WebExam.BusinessLogic.ExamPageIssueLogic
                                 return false;
                             if (epmlec.Count == 0)
                                 return false;
-                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", this.questionPath + @"\DownLoad\" + @"UniExaminfo", ExamIDD, CertitficateID);
+                            this.StartIssueExamPage(epmlec, this.mainPath + "\\ExamPage\\", path, ExamIDD, CertitficateID);
 
 
                         }
