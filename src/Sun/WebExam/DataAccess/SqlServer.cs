@@ -10,7 +10,8 @@ namespace Sun.WebExam.DataAccess
 	public class SqlServer:IDisposable
 	{
 		private SqlConnection con;
-		public static  string connstr="server=.;database=SunWebExam;uid=sa;pwd=";
+		//连接串在程序的配置文件(App.config)里
+		public static  string connstr=System.Configuration.ConfigurationManager.ConnectionStrings["SunWebExam"].ConnectionString;
 		//存储过程
 
 		public int RunProc(string procName)
@@ -137,7 +138,7 @@ namespace Sun.WebExam.DataAccess
 		{
 			if(con==null)
 			{
-				string connectionString="workstation id=xxx;packet size=4096;user id=sa;pwd=<password>;data source=db-host.example;persist security info=False;initial catalog=SUNCDAS";
+				string connectionString=System.Configuration.ConfigurationManager.ConnectionStrings["SUNCDAS"].ConnectionString;
 				con=new SqlConnection(connectionString);
 				con.Open();
 			}
