@@ -160,7 +160,9 @@ namespace Sun.WebExam
 
             if (cbb.Text == "所有考生")
             {
-                DataRow[] rows = ds.Tables["KCI"].Select("ok='0'");
+                // ok is 0 again after the reload, so candidates seated in this sitting by an
+                // earlier call are skipped by their sitting number.
+                DataRow[] rows = ds.Tables["KCI"].Select("ok='0' and (kc is null or kc<>" + ExamTimes + ")");
                 for (int i = 0; i < rows.Length; i++)
                 {
                     DataRow rowT = rows[i];
@@ -174,8 +176,7 @@ namespace Sun.WebExam
                   
                     fmProgress.label1.Text = "正在生成座位号......";
                     fmProgress.progressBar1.Value = 0;
-                    // Rows.Find requires KCI to have a primary key on xjh.
-                    ds.Tables["KCI"].Rows.Find(rowT["xjh"])["ok"] = 1;
+                    rowT["ok"] = 1;
                     // The seat is stored as "j,k"; for example, j=3 and k=5 give "3,5".
                     string sql = "update xs_ksxx set ksh='" + SqlText(KSH) + "',kch=" + Convert.ToInt32(KCH) + ",kc=" + ExamTimes + ",zwh='" + j + "," + k + "' where xjh='" + SqlText(rowT["xjh"].ToString().Trim()) + "'";
                     
@@ -189,7 +190,7 @@ namespace Sun.WebExam
             }
             else
             {
-                DataRow[] rows = ds.Tables["KCI"].Select("bh='" + SqlText(ClassNo) + "' and ok='0'");
+                DataRow[] rows = ds.Tables["KCI"].Select("bh='" + SqlText(ClassNo) + "' and ok='0' and (kc is null or kc<>" + ExamTimes + ")");
                 for (int i = 0; i < rows.Length; i++)
                 {
                     DataRow rowT = rows[i];
@@ -199,7 +200,7 @@ namespace Sun.WebExam
                    
                     fmProgress.label1.Text = "正在生成座位号......";
                     fmProgress.progressBar1.Value = 0;
-                    ds.Tables["KCI"].Rows.Find(rowT["xjh"])["ok"] = 1;
+                    rowT["ok"] = 1;
                     string sql = "update xs_ksxx set ksh='" + SqlText(KSH) + "',kch=" + Convert.ToInt32(KCH) + ",kc=" + ExamTimes + ",zwh='" + j + "," + k + "' where xjh='" + SqlText(rowT["xjh"].ToString().Trim()) + "'";
 
                     ldb.ExecCommand(sql);
