@@ -175,6 +175,18 @@ namespace SunWebExam.Tests
             {
                 PickFile(qm, Temp("t.txt", "春眠不觉晓，\r\n处处闻啼鸟"));
                 Assert.Equal(11, qm.tpp.TextLength);
+                // the speed boxes: a letter is refused as the first key too; an empty box or 0 keeps the last speed
+                TextBox easy = qm.tpp.txteasy;
+                easy.Text = "";
+                KeyPressEventArgs letter = new KeyPressEventArgs('a');
+                Ui.Call(qm.tpp, "txthard_KeyPress", easy, letter);
+                Assert.True(letter.Handled);
+                qm.tpp.rbmidder.Checked = true;
+                qm.tpp.rbeasy.Checked = true;
+                easy.Text = "0";
+                Ui.Call(qm.tpp, "txtmidder_KeyUp", easy, new KeyEventArgs(Keys.D0));
+                easy.Text = "10";
+                Ui.Call(qm.tpp, "txtmidder_KeyUp", easy, new KeyEventArgs(Keys.D0));
                 Ui.Click(qm, "btnQuestionAdd_Click");
             });
             Assert.Empty(Ui.Messages);

@@ -265,13 +265,11 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation.TextInputPan
 		/// </summary>
 		private void txthard_KeyPress(object sender,  System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// The key filter applies only once the box has text, so the first character is not
-			// checked.
-			if(((TextBox)sender).Text.Trim()!="")
-				if(!StringHelper.TxtValidate(e.KeyChar)) 
-					e.Handled = true;
-				else
-					e.Handled = false;
+			// Every key is filtered, the first character too.
+			if(!StringHelper.TxtValidate(e.KeyChar)) 
+				e.Handled = true;
+			else
+				e.Handled = false;
 		}
 
 		/// <summary>
@@ -336,8 +334,8 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation.TextInputPan
 			// A total of 24 hours or more wraps around.
 			dt = new DateTime();
 			// A box that is being disabled keeps the previous speed, so only the newly enabled box
-			// sets it.
-			if(((TextBox)sender).Enabled)
+			// sets it; an empty box or a speed of 0 also keeps it.
+			if(((TextBox)sender).Enabled && ((TextBox)sender).Text.Trim()!="" && int.Parse(((TextBox)sender).Text.Trim())>0)
 				speed = int.Parse(((TextBox)sender).Text.Trim());
 			dt = dt.AddSeconds(this.GetTextAllTime(this.TextLength,this.speed));
 			showlable();
@@ -349,8 +347,8 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation.TextInputPan
 		public double GetTextAllTime(int CharLength,int Speed)	//Speed 是字/分
 		{
 			// Seconds per character is 60 divided by characters per minute. For example, 300
-			// characters at 25 per minute gives 2.4 s each, so 720 s (12 minutes). A speed of 0
-			// gives infinity, and AddSeconds then throws.
+			// characters at 25 per minute gives 2.4 s each, so 720 s (12 minutes). The speed boxes
+			// pass no speed of 0, which would give infinity.
 			double sigleChar_speed =(double)60/Speed;
 			double all_time = (sigleChar_speed*CharLength);
 			return all_time;
@@ -362,8 +360,9 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation.TextInputPan
 		/// </summary>
 		private void txtmidder_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Empty text is skipped because int.Parse would throw on it.
-			if(((TextBox)sender).Text.Trim()!="")
+			// Empty text is skipped because int.Parse would throw on it, and a speed of 0 because
+			// it gives no time.
+			if(((TextBox)sender).Text.Trim()!="" && int.Parse(((TextBox)sender).Text.Trim())>0)
 			{
 				dt = new DateTime();
 				speed = int.Parse(((TextBox)sender).Text.Trim());
