@@ -201,12 +201,20 @@ namespace SunWebExam.Tests
         public void SittingTimeIsChangedAndASittingDeletedFreesItsCandidates()
         {
             Seated();
+            Exec("insert into ks_kcsj(ksh,kch,kc) values('T6K',661,6613)");
             FmExamTimeAndSeatNo fm = new FmExamTimeAndSeatNo();
             opened = fm;
             fm.Show();
+            DateTimePicker start = Ui.Get<DateTimePicker>(fm, "txtStart");
+            start.Value = DateTime.Today.AddDays(5); // the date that an earlier row left in the picker
+            Current(fm, "dv", "dgKC", "kc", "6613", false); // a sitting with no time yet takes the exam's day
+            Ui.Click(fm, "dgKC_CurrentCellChanged");
+            start.Value = start.Value.Date + TimeSpan.FromHours(12);
+            Ui.Click(fm, "btnUpdate_Click");
+            Assert.Equal(Begin.Date.AddHours(12), Convert.ToDateTime(Rows("select kssj from ks_kcsj where kc=6613").Rows[0][0]));
+
             Current(fm, "dv", "dgKC", "kc", "6611", false);
             Ui.Click(fm, "dgKC_CurrentCellChanged");
-            DateTimePicker start = Ui.Get<DateTimePicker>(fm, "txtStart");
             start.Value = start.Value.Date + TimeSpan.FromHours(11); // the picker shows only the time
             Ui.Click(fm, "btnUpdate_Click");
             DataTable t = Rows("select kssj,jssj from ks_kcsj where kc=6611");

@@ -410,9 +410,12 @@ namespace Sun.WebExam
 
 			lblKc.Text = "考次" + dr["kc"].ToString() + ":";
 			// Setting the start time raises txtStart_ValueChanged, which recomputes the end time,
-			// so the stored end time must be applied after it.
+			// so the stored end time must be applied after it. A sitting with no time yet starts
+			// at the exam's start, as the pickers show the time only and keep the date they hold.
 			if (dr["kssj"].ToString().Trim() != string.Empty)
 				txtStart.Value = Convert.ToDateTime(dr["kssj"].ToString().Trim());
+			else if (ds.Tables["KSXX"].Rows.Count == 1)
+				txtStart.Value = Convert.ToDateTime(ds.Tables["KSXX"].Rows[0]["ksrq"].ToString().Trim());
 			if (dr["jssj"].ToString().Trim() != string.Empty)
 				txtEnd.Value = Convert.ToDateTime(dr["jssj"].ToString().Trim());
 
