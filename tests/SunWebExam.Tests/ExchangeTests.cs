@@ -226,6 +226,7 @@ namespace SunWebExam.Tests
                 Ui.Click(form, "miSee_Click");
                 Assert.Equal("考试通知", Ui.Get<RichTextBox>(form, "richTextBox1").Text);
                 Assert.Equal("是", db.ExecuteScalar("select rd from kd_msg where id=7001"));
+                Assert.Equal("否", db.ExecuteScalar("select rd from kd_msg where id=7002")); // the other message stays unread
                 lvMsg.Items[0].Selected = false;
                 lvMsg.Items[1].Selected = true;
                 Ui.Click(form, "miDel_Click");

@@ -1010,9 +1010,15 @@ namespace Sun.WebExam
 					this.richTextBox1.Text="正在连接考试中心...\n";
 					//获得服务器的连接参数
 					this.uad.ftp.RemoteHost=myserver.txtIP.Text.Trim();
-					// A port that is not a number throws here, outside any try block in this
-					// method.
-					this.uad.ftp.RemotePort=Convert.ToInt32(myserver.txtPort.Text.Trim());
+					// A port that is not a number fails as a connection that cannot be made.
+					int port;
+					if(!int.TryParse(myserver.txtPort.Text.Trim(),out port))
+					{
+						this.richTextBox1.Text+="连接失败";
+						MessageBox.Show("与服务器连接失败");
+						return;
+					}
+					this.uad.ftp.RemotePort=port;
 					this.uad.ftp.RemotePath=myserver.txtPath.Text.Trim();
 
 					//Anonymous
@@ -1144,8 +1150,8 @@ namespace Sun.WebExam
 			// In the message list, sub-item 3 holds the message text and sub-item 2 the read flag.
 			this.richTextBox1.Text=this.lvMsg.SelectedItems[0].SubItems[3].Text.Trim();
 			this.lvMsg.SelectedItems[0].SubItems[2].Text="是";
-			string strsql="update kd_msg set rd='是'";
-			ldb.ExecCommand(strsql);
+			string strsql="update kd_msg set rd='是' where id=?";
+			ldb.ExecCommand(strsql,new System.Data.OleDb.OleDbParameter[]{new System.Data.OleDb.OleDbParameter("@id",this.lvMsg.SelectedItems[0].Text.Trim())});
 		}
 
 		private void miDel_Click(object sender, System.EventArgs e)

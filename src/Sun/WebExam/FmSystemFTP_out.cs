@@ -1024,9 +1024,15 @@ namespace Sun.WebExam
                     pictureBox1.Visible = true;
                     this.richTextBox1.Text = "正在连接考试中心...\n";
                     uad.ftp.RemoteHost = fs.txtIP.Text.Trim();
-                    // A port that is not a number throws here, outside the try, before any
-                    // connection attempt.
-                    uad.ftp.RemotePort = Convert.ToInt32(fs.txtPort.Text.Trim());
+                    // A port that is not a number fails as a connection that cannot be made.
+                    int port;
+                    if (!int.TryParse(fs.txtPort.Text.Trim(), out port))
+                    {
+                        this.richTextBox1.Text += "连接失败";
+                        MessageBox.Show("与服务器连接失败");
+                        return;
+                    }
+                    uad.ftp.RemotePort = port;
                     uad.ftp.RemotePath = fs.txtPath.Text.Trim();
                     if (fs.radioButton1.Checked)  //匿名登录
                     {
@@ -1146,10 +1152,9 @@ namespace Sun.WebExam
             // Column 3 holds the message text and column 2 holds the read mark.
             this.richTextBox1.Text = this.lvMsg.SelectedItems[0].SubItems[3].Text.Trim();
             this.lvMsg.SelectedItems[0].SubItems[2].Text = "是";
-            // This statement has no WHERE clause, so every message in kd_msg is marked read, not
-            // only the selected one.
-            string strUpdate = "update kd_msg set rd='是'";
-            ldb.ExecCommand(strUpdate);
+            // Only the selected message is marked read.
+            string strUpdate = "update kd_msg set rd='是' where id=?";
+            ldb.ExecCommand(strUpdate, new System.Data.OleDb.OleDbParameter[] { new System.Data.OleDb.OleDbParameter("@id", this.lvMsg.SelectedItems[0].Text.Trim()) });
 		}
 
 		//删除消息
