@@ -18,15 +18,15 @@ namespace SunWebExam.Tests
         static readonly string Root = Application.StartupPath;
         readonly Sun.WebExam.Classes.LocalDb db = new Sun.WebExam.Classes.LocalDb();
 
-        // Single right (2) and wrong (0), multiple "AB" of "ABD" (2.67), true/false right (2), fill-in exact
-        // "beijing|广州" (1 of 2 → 2) and fuzzy "绿|绿" (one accepted answer counts once → 2), Windows: folder
+        // Single right (2) and wrong (0), multiple "AB" of "ABD" on 4.5 (3), true/false right (2), fill-in exact
+        // "beijing|广州" on 4.5 (1 of 2 → 2.25) and fuzzy "绿|绿" (one accepted answer counts once → 2), Windows: folder
         // made, file not deleted (5 of 10), Access: file, table, field, but not the row (6 of 8), Word (0).
         const string Paper = "<CJ_CJXQ ZKZH='{0}' KSH='T9'>" +
             "<TM TH='9901' TX='1' FS='2'><TMMS/><XXS><XX KSDA='B'/></XXS></TM>" +
             "<TM TH='9902' TX='1' FS='2'><TMMS/><XXS><XX KSDA='A'/></XXS></TM>" +
-            "<TM TH='9903' TX='2' FS='4'><TMMS/><XXS><XX KSDA='A'/><XX KSDA='B'/><XX/></XXS></TM>" +
+            "<TM TH='9903' TX='2' FS='4.5'><TMMS/><XXS><XX KSDA='A'/><XX KSDA='B'/><XX/></XXS></TM>" +
             "<TM TH='9904' TX='3' FS='2'><TMMS/><XXS><XX KSDA='1'/><XX/></XXS></TM>" +
-            "<TM TH='9905' TX='4' FS='4'><TMMS/><XXS><XX KSDA='beijing'/><XX KSDA='广州'/></XXS></TM>" +
+            "<TM TH='9905' TX='4' FS='4.5'><TMMS/><XXS><XX KSDA='beijing'/><XX KSDA='广州'/></XXS></TM>" +
             "<TM TH='9906' TX='4' FS='4'><TMMS/><XXS><XX KSDA='绿'/><XX KSDA='绿'/></XXS></TM>" +
             "<TM WJ='3' TH='9907' TX='5' ZSD='1' FS='10'><TMMS/></TM>" +
             "<TM WJ='5' TH='9908' TX='5' ZSD='5' FS='8'><TMMS/></TM>" +
@@ -123,11 +123,11 @@ namespace SunWebExam.Tests
 
                 DataRow r = Score("T9000001");
                 Assert.NotNull(r);
-                Assert.Equal(new[] { 2, 2.67, 4, 2, 11, 21.67, 21.67 },
+                Assert.Equal(new[] { 2, 3, 4.25, 2, 11, 22.25, 22.25 },
                     new[] { "XZT1", "XZT2", "TKT", "PDT", "CZT", "ZF", "PercentScore" }.Select(c => Convert.ToDouble(r[c])).ToArray());
                 Assert.Equal("1", db.ExecuteScalar("select sfpf from xs_ksxx where zkzh='T9000001'").ToString());
                 XmlDocument doc = new CryptoFile().Read(Path.Combine(Root, "ExamPage", "T9", "T9000001", "Paper_T9000001.epp"));
-                Assert.Equal(new[] { "2.00", "2.00", "5.00", "6.00", "0.00" },
+                Assert.Equal(new[] { "2.25", "2.00", "5.00", "6.00", "0.00" },
                     new[] { "9905", "9906", "9907", "9908", "9909" }.Select(th => doc.SelectSingleNode("/CJ_CJXQ/TM[@TH='" + th + "']/@DF").Value).ToArray());
                 Assert.True(File.Exists(Path.Combine(Root, "UpLoad", (db.ExecuteScalar("select xxdm from xx_kdxx") ?? "-1") + "temp.xml")));
             }
@@ -159,13 +159,38 @@ namespace SunWebExam.Tests
                     Ui.Click(fm, "btnGradeTemp_Click");
 
                     Assert.DoesNotContain(Ui.Messages, m => m.StartsWith("评分意外终止"));
-                    Assert.Equal(21.67, Convert.ToDouble(Score("T9000002")["ZF"]));
+                    Assert.Equal(22.25, Convert.ToDouble(Score("T9000002")["ZF"]));
                     Assert.Null(Score("T9000003"));
                     Assert.Contains("T9000003号考生: 答卷损坏！", Ui.Get<RichTextBox>(fm, "rchDetail").Text);
                     Assert.True(Ui.Get<Button>(fm, "btnDetail").Visible);
                     Ui.Click(fm, "btnDetail_Click");
                     Ui.Click(fm, "btnDetail_Click");
                     Assert.Equal(376, fm.Height);
+                }
+            }
+            finally
+            {
+                DropExam();
+            }
+        }
+
+        [Fact]
+        public void ACandidateWhoseScoreCannotBeSavedIsCountedAsAnError()
+        {
+            Ui.Arm();
+            MakeExam();
+            try
+            {
+                db.ExecCommand("update ks_ksxx set zfs=null where ksh='T9'"); // no full mark to work out the percentage
+                MakeCandidate("T9000005");
+                Exec("insert into ks_paper (ExamneeID,ExamID,paper) values({0},'T9',{1})", "T9000005", SecurityNs.Security.Encode(string.Format(Paper, "T9000005")));
+                using (FmTestGrade fm = Open())
+                {
+                    Ui.Click(fm, "btnGrade_Click");
+                    Assert.Null(Score("T9000005"));
+                    Assert.Equal("0", db.ExecuteScalar("select sfpf from xs_ksxx where zkzh='T9000005'").ToString());
+                    Assert.Contains("T9000005号考生: ", Ui.Get<RichTextBox>(fm, "rchDetail").Text);
+                    Assert.Contains(Ui.Messages, m => m.StartsWith("评分完毕,共发生"));
                 }
             }
             finally

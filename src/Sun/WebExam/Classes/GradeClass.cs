@@ -101,38 +101,34 @@ namespace Sun.WebExam.Classes
 		public void SaveAchievemnt(string strZKZH,string strKSH,string strZF)
 		{
 			//计算各题总分
-			try
-			{
-				f_totalDF=f_SingleSDF+f_ManySDF+f_FillBlankSDF+f_JudgeSDF+f_OperationSDF;
-				//计算得分率
-				float f_PercentScore=f_totalDF/float.Parse(strZF)*100;
+			f_totalDF=f_SingleSDF+f_ManySDF+f_FillBlankSDF+f_JudgeSDF+f_OperationSDF;
+			//计算得分率
+			float f_PercentScore=f_totalDF/float.Parse(strZF)*100;
              
-                System.Data.OleDb.OleDbParameter[] parm1={
-															 new System.Data.OleDb.OleDbParameter ("@p1",strZKZH),
-															 new System.Data.OleDb.OleDbParameter ("@p2",strKSH),
-															 new System.Data.OleDb.OleDbParameter ("@p3",f_SingleSDF.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p4",f_ManySDF.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p5",f_FillBlankSDF.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p6",f_JudgeSDF.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p7",f_OperationSDF.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p8",f_totalDF.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p9",f_PercentScore.ToString("f2")),
-															 new System.Data.OleDb.OleDbParameter ("@p10","")
-														 };
-				//判断是否已存在当前记录
-				if(db.ExecScalar("select count(*) from CJ_CJQD where ZKZH='"+EscapeSql(strZKZH)+"' and KSH='"+EscapeSql(strKSH)+"'")>0)
-				{
-					strSql="update CJ_CJQD set XZT1=@p3,XZT2=@p4,TKT=@p5,PDT=@p6,CZT=@p7,ZF=@p8,PercentScore=@p9,BZ=@p10 where ZKZH=@p1 and KSH=@p2";
-					//OleDb按位置绑定参数
-					parm1=new System.Data.OleDb.OleDbParameter[]{parm1[2],parm1[3],parm1[4],parm1[5],parm1[6],parm1[7],parm1[8],parm1[9],parm1[0],parm1[1]};
-				}
-				else
-					strSql="insert into CJ_CJQD (ZKZH,KSH,XZT1,XZT2,TKT,PDT,CZT,ZF,PercentScore,BZ) "+
-						" values(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)";
-				db.ExecInsert(strSql,parm1);
-				this.UpdateSFPF(strZKZH,strKSH);
+            System.Data.OleDb.OleDbParameter[] parm1={
+														 new System.Data.OleDb.OleDbParameter ("@p1",strZKZH),
+														 new System.Data.OleDb.OleDbParameter ("@p2",strKSH),
+														 new System.Data.OleDb.OleDbParameter ("@p3",f_SingleSDF.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p4",f_ManySDF.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p5",f_FillBlankSDF.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p6",f_JudgeSDF.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p7",f_OperationSDF.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p8",f_totalDF.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p9",f_PercentScore.ToString("f2")),
+														 new System.Data.OleDb.OleDbParameter ("@p10","")
+													 };
+			//判断是否已存在当前记录
+			if(db.ExecScalar("select count(*) from CJ_CJQD where ZKZH='"+EscapeSql(strZKZH)+"' and KSH='"+EscapeSql(strKSH)+"'")>0)
+			{
+				strSql="update CJ_CJQD set XZT1=@p3,XZT2=@p4,TKT=@p5,PDT=@p6,CZT=@p7,ZF=@p8,PercentScore=@p9,BZ=@p10 where ZKZH=@p1 and KSH=@p2";
+				//OleDb按位置绑定参数
+				parm1=new System.Data.OleDb.OleDbParameter[]{parm1[2],parm1[3],parm1[4],parm1[5],parm1[6],parm1[7],parm1[8],parm1[9],parm1[0],parm1[1]};
 			}
-			catch{}
+			else
+				strSql="insert into CJ_CJQD (ZKZH,KSH,XZT1,XZT2,TKT,PDT,CZT,ZF,PercentScore,BZ) "+
+					" values(@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10)";
+			db.ExecInsert(strSql,parm1);
+			this.UpdateSFPF(strZKZH,strKSH);
 		}
         /// <summary>
         /// 保存成绩到数据库中

@@ -938,9 +938,8 @@ namespace Sun.WebExam.Forms
 							{
 								// The score grows with the number of options picked, not with how
 								// many of them are right. Example: key "ABCD", answer "AB", 4
-								// points gives 2/4*4 = 2.00. int.Parse means a fractional FS
-								// throws, so the question keeps DF "0".
-								float fScore=((float)StuAnswer.Length)/((float)strAs.Length)*int.Parse(strScore);
+								// points gives 2/4*4 = 2.00; a mark of 4.5 gives 2.25.
+								float fScore=((float)StuAnswer.Length)/((float)strAs.Length)*float.Parse(strScore);
 								strAns[0]=fScore.ToString("f2");
 								strAns[1]=strAs;
 								strAns[2]=StuAnswer;
@@ -1109,10 +1108,8 @@ namespace Sun.WebExam.Forms
 			if(i_True>0)
 			{
 				// Partial credit is right blanks over total blanks times the full mark. Example: 2
-				// of 4 blanks on a 6-point question gives 2/4*6 = 3.00. FS goes through int.Parse,
-				// so a fractional mark such as "2.5" throws here, and FillBlank's caller swallows
-				// that, which leaves DF at "0".
-				float f=((float)i_True)/((float)i_C)*int.Parse(((System.Xml.XmlNode)this.doc.DocumentElement.ChildNodes[i_count].Attributes["FS"]).Value);
+				// of 4 blanks on a 6-point question gives 2/4*6 = 3.00, and on a 2.5-point one 1.25.
+				float f=((float)i_True)/((float)i_C)*float.Parse(((System.Xml.XmlNode)this.doc.DocumentElement.ChildNodes[i_count].Attributes["FS"]).Value);
 
 				doc.DocumentElement.ChildNodes[i_count].Attributes["DF"].Value=f.ToString("f2");	//得分属性
 				doc.DocumentElement.ChildNodes[i_count].Attributes["DA"].Value=strDA;				//标答属性
@@ -1231,9 +1228,12 @@ namespace Sun.WebExam.Forms
 		/// </summary>
 		private void ProgressTitle()
 		{
+			// 进度条和标签都在界面线程上改(Invoke);窗口已关时不再改
+			try{pgbTitle.Invoke(new System.Windows.Forms.MethodInvoker(delegate{
 			pgbTitle.Maximum=80;
 			pgbTitle.Minimum=0;
-			pgbTitle.Value=pgbTitle.Minimum;
+			pgbTitle.Value=pgbTitle.Minimum;}));}
+			catch(System.InvalidOperationException){return;}
 			while(pgbTitle.Value<pgbTitle.Maximum)
 			{
 				// The bar runs 0 to 79 and loops back to 0 until every candidate has been counted.
@@ -1242,10 +1242,12 @@ namespace Sun.WebExam.Forms
 				{
 					if(i_currentNo==i_TotalNO)
 					{
-						this.lblSubjectProgress.Text="评分完毕";
+						try{lblSubjectProgress.Invoke(new System.Windows.Forms.MethodInvoker(delegate{this.lblSubjectProgress.Text="评分完毕";}));}
+						catch(System.InvalidOperationException){}
 						break;
 					}
-					pgbTitle.Value=0;
+					try{pgbTitle.Invoke(new System.Windows.Forms.MethodInvoker(delegate{pgbTitle.Value=0;}));}
+					catch(System.InvalidOperationException){break;}
 				}
 				// 在界面线程上推进进度条(Windows下跨线程改控件本由界面线程执行;Mono下在工作线程上改会与界面的绘制冲突)
 				try{pgbTitle.Invoke(new System.Windows.Forms.MethodInvoker(delegate{pgbTitle.Value+=1;}));}
@@ -1258,25 +1260,31 @@ namespace Sun.WebExam.Forms
 		/// </summary>
 		private void progressTotal()
 		{
-			pgbWhole.Maximum=i_TotalNO;
-			pgbWhole.Minimum=0;
-
-			System.Threading.Thread th=new System.Threading.Thread(new System.Threading.ThreadStart(ProgressTitle));
-			th.Start();
-			th.IsBackground=true;
-			while(pgbWhole.Value<pgbWhole.Maximum)
+			// 控件都在界面线程上改(Invoke);窗口已关时不再改
+			try
 			{
-				System.Threading.Thread.Sleep(50);
-				// The loop ends once the last candidate has started, even before that candidate
-				// has been marked. The buttons are then enabled again from this worker thread.
-				if(i_FolderNO==i_TotalNO)
+				this.Invoke(new System.Windows.Forms.MethodInvoker(delegate{
+				pgbWhole.Maximum=i_TotalNO;
+				pgbWhole.Minimum=0;}));
+
+				System.Threading.Thread th=new System.Threading.Thread(new System.Threading.ThreadStart(ProgressTitle));
+				th.Start();
+				th.IsBackground=true;
+				while(pgbWhole.Value<pgbWhole.Maximum)
 				{
-					this.lblTotalGrogress.Text="所有考生都已评完";
-					break;
+					System.Threading.Thread.Sleep(50);
+					// The loop ends once the last candidate has started, even before that candidate
+					// has been marked. The buttons are then enabled again on the window's thread.
+					if(i_FolderNO==i_TotalNO)
+					{
+						this.Invoke(new System.Windows.Forms.MethodInvoker(delegate{this.lblTotalGrogress.Text="所有考生都已评完";}));
+						break;
+					}
+					this.Invoke(new System.Windows.Forms.MethodInvoker(System.Windows.Forms.Application.DoEvents));
 				}
-				System.Windows.Forms.Application.DoEvents();
+				this.Invoke(new System.Windows.Forms.MethodInvoker(delegate{btnGrade.Enabled=btnClose.Enabled=true;}));
 			}
-				btnGrade.Enabled=btnClose.Enabled=true;
+			catch(System.InvalidOperationException){}
 		}
 
 
