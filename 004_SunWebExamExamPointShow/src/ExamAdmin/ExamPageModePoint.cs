@@ -1381,7 +1381,8 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			{
 				if(th!=null)
 				{
-					sunProgressBar1.PerformStep();
+					try{sunProgressBar1.Invoke(new MethodInvoker(sunProgressBar1.PerformStep));}
+					catch(InvalidOperationException){break;}
 					th.Join(this.se);
 				}
 				else
@@ -1397,6 +1398,13 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 		private int se=0;
 		public void ssee()
 		{
+			// The template is loaded on the window's thread; th1 hands it over and ends.
+			if(this.InvokeRequired)
+			{
+				try{this.Invoke(new System.Threading.ThreadStart(ssee));}
+				catch(InvalidOperationException){}
+				return;
+			}
 			// With no template selected, the form goes back to the empty "create" state.
 			if(this.lvPageMode.SelectedIndices.Count!=0)
 			{
@@ -1449,8 +1457,8 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 		private void lvPageMode_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			
-			// Selection handling runs on its own thread through ssee, so a progress panel can show
-			// during loading.
+			// Selection handling starts on its own thread through ssee, which hands the loading to
+			// the window's thread, so a progress panel can show during loading.
 			th1= new System.Threading.Thread(new System.Threading.ThreadStart(ssee));
 			th1.Start();
 		}
