@@ -1708,7 +1708,7 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			{
 				// Both lookups key on TH from the hidden column 0 of the selected row. Table 0
 				// holds the question fields and table 1 the MS rows that become epfq.Pr. If table
-				// 0 has no match, dr0[0] throws, and btnExec_Click swallows the error.
+				// 0 has no match, dr0[0] throws, and btnExec_Click shows the error.
 				DataRow[] dr0=dsQuesionGG.Tables[0].Select("TH='"+this.qgSingle.SelectedItems[0].SubItems[0].Text.Trim()+"'");
 				DataRow[] dr1=dsQuesionGG.Tables[1].Select("TH='"+this.qgSingle.SelectedItems[0].SubItems[0].Text.Trim()+"'");
 
@@ -1822,11 +1822,12 @@ namespace Sun.WebExam.ExamPointShow.ExamAdmin
 			{
 				try
 				{
-					// Any error during the add is swallowed, and the form stays open.
+					// An error during the add is shown, and the form stays open.
 					Exec("add",tp.Trim());	
 				}
-				catch
+				catch(Exception ex)
 				{
+					MessageBox.Show("添加试题失败！\n"+ex.Message);
 				}
 			}
 			else if(this.rbSelect.Checked ==true)
