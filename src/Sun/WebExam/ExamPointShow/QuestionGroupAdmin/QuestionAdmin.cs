@@ -2992,7 +2992,9 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin
 			}
 			    else
 			    {
-				pr.Kill();
+				// A file the user has closed already has no process left to kill.
+				if(!pr.HasExited)
+					pr.Kill();
                 this.TopMost = false; 
 				llbLinkFile.Text = "打开这道操作题使用的文件";
 				pr=null;

@@ -384,7 +384,8 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
 				QuestionStoreroom.qs.qa.Visible=true;
 				
 				this.TopMost=false;
-				this.pr.Kill();
+				if(!this.pr.HasExited)
+					this.pr.Kill();
 				this.pr=null;
 			}
 			this.KeyPreview=true;
@@ -753,7 +754,8 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
 				QuestionStoreroom.qs.qa.Visible=true;
 				
 				this.TopMost=false;
-				this.pr.Kill();
+				if(!this.pr.HasExited)
+					this.pr.Kill();
 				this.pr=null;
 			}
 			this.Dispose();
@@ -1652,7 +1654,8 @@ namespace Sun.WebExam.ExamPointShow.QuestionGroupAdmin.Manipulation
 				{
 					//重新显示题库窗口
 					QuestionStoreroom.qs.qa.Visible=true;
-					this.pr.Kill();
+					if(!this.pr.HasExited)
+						this.pr.Kill();
 					this.pr=null;
 					this.llbFile.Text="链接到资源文件并打开";
 				}
