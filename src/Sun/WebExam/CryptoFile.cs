@@ -331,10 +331,11 @@ namespace Sun.WebExam
         /// <param name="s"></param>
         public void SetIV(string s)
         {
-            // Exactly 16 characters are required; any other length sets the IV to null.
-            // Encoding.Default can yield more bytes than characters for non-ASCII text.
+            // Exactly 16 characters are required; any other length is refused, as with no IV the
+            // cipher would make up a random one. Encoding.Default can yield more bytes than
+            // characters for non-ASCII text.
             if (s.Length != 16)
-                iv = null;
+                throw new ArgumentException("初始向量必须是16个字符");
             else
             {
                 try
@@ -354,9 +355,10 @@ namespace Sun.WebExam
         /// <param name="s"></param>
         public void SetKey(String s)
         {
-            // Exactly 16 characters are required; any other length sets the key to null.
+            // Exactly 16 characters are required; any other length is refused, as with no key the
+            // cipher would make up a random one.
             if (s.Length != 16)
-                key = null;
+                throw new ArgumentException("密钥必须是16个字符");
             else
             {
                 try

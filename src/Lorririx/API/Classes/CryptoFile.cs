@@ -144,8 +144,9 @@ try{
 		//设置密钥IV
 		public void SetIV(string s)
 		{
+			// A length other than 16 is refused: with no IV the cipher would make up a random one.
 			if(s.Length!=16)
-				iv=null;
+				throw new ArgumentException("初始向量必须是16个字符");
 			else 
 			{
 				try
@@ -161,8 +162,9 @@ try{
 		//设置密钥KEY
 		public void SetKey(string s)
 		{
+			// A length other than 16 is refused: with no key the cipher would make up a random one.
 			if(s.Length!=16)
-				key=null;
+				throw new ArgumentException("密钥必须是16个字符");
 			else 
 			{
 				try

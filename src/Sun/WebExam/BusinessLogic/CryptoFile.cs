@@ -125,8 +125,9 @@ namespace Sun.WebExam.BusinessLogic
 
 		public void SetIV( string s )
 		{
+			// A wrong length is refused: with no IV the cipher would make up a random one.
 			if ( s.Length != symm.BlockSize / 8 )
-				iv = null;
+				throw new ArgumentException( "初始向量必须是16个字符" );
 			else
 			{
 				try
@@ -142,8 +143,9 @@ namespace Sun.WebExam.BusinessLogic
 
 		public void SetKey( string s )
 		{
+			// A wrong length is refused: with no key the cipher would make up a random one.
 			if ( s.Length != 16 )
-				key = null;
+				throw new ArgumentException( "密钥必须是16个字符" );
 			else
 			{
 				try
