@@ -84,7 +84,7 @@ namespace SunWebExam.Tests
         {
             ExamPageModeEntity e = new ExamPageModeEntity { ModeName = name, QuestionGroupID = Bank, PageMark = "100", ModeType = "0", ModeKens = "Word" };
             e.PageParams.Add(new ExamPageModeParamEntity { QuestionType = "1", StraitGrade = "0", Ken = "Word", QuestionCount = "3", QuestionMark = "15" });
-            e.PageParams.Add(new ExamPageModeParamEntity { QuestionType = "3", StraitGrade = "0", Ken = "Word", QuestionCount = "2", QuestionMark = "4" });
+            e.PageParams.Add(new ExamPageModeParamEntity { QuestionType = "3", StraitGrade = "0", Ken = "Word", QuestionCount = "2", QuestionMark = "5" }); // 2.5 a question
             new ExamPageModeAccessLogic(LocalDb.strConn).ExamPageModeAdd(e);
             return e.ModeID;
         }
@@ -181,7 +181,7 @@ namespace SunWebExam.Tests
             Ui.Wait(Field<Thread>(c, "Pressthread"));
             Assert.Equal(3, c.examPageEntity.Length);
             foreach (var p in c.examPageEntity)
-                Assert.Equal(new[] { "1 5", "1 5", "1 5", "3 2", "3 2" },
+                Assert.Equal(new[] { "1 5", "1 5", "1 5", "3 2.5", "3 2.5" },
                     Enumerable.Range(0, p.Questions.Count).Select(i => p.Questions[i].QuestionType + " " + p.Questions[i].QuestionMark).OrderBy(s => s).ToArray());
             Ui.Click(c, "button1_Click");
 
@@ -310,7 +310,7 @@ namespace SunWebExam.Tests
                     System.Xml.XmlElement paper = new CryptoFile().Read(Path.Combine(Application.StartupPath, "ExamPage", e, "T12" + e, "Paper_T12" + e + ".epp")).DocumentElement;
                     Assert.Equal("CJ_CJXQ T12" + e + " " + e, paper.Name + " " + paper.GetAttribute("ZKZH") + " " + paper.GetAttribute("KSH"));
                     if (e.EndsWith("1")) Assert.Equal(stored.ExamPageID, paper.GetAttribute("SJH")); // 抽取试卷: the stored paper
-                    Assert.Equal(new[] { "1 5", "1 5", "1 5", "3 2", "3 2" }, paper.ChildNodes.Cast<System.Xml.XmlElement>().Select(q => q.GetAttribute("TX") + " " + q.GetAttribute("FS")).OrderBy(q => q));
+                    Assert.Equal(new[] { "1 5", "1 5", "1 5", "3 2.5", "3 2.5" }, paper.ChildNodes.Cast<System.Xml.XmlElement>().Select(q => q.GetAttribute("TX") + " " + q.GetAttribute("FS")).OrderBy(q => q));
                 }
                 Assert.EndsWith("试卷发放失败2！", Assert.ThrowsAny<Exception>(() => exam.ExamPageIssue("T12none")).Message);
             }

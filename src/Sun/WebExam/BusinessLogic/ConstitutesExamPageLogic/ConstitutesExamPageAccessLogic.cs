@@ -112,9 +112,9 @@ namespace Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic
                 string questiontype = drss[j]["TX"].ToString().Trim();
                 string questionken = drss[j]["ZSD"].ToString().Trim();
                 string questionNYD = drss[j]["NYD"].ToString().Trim();
-                // Marks per question use integer division, so FS=10 with SL=3 gives 3 per question
-                // (9 in total). SL of zero throws DivideByZeroException.
-                int mark = int.Parse(drss[j]["FS"].ToString().Trim()) / int.Parse(drss[j]["SL"].ToString().Trim());
+                // Marks per question divide as double, as GetExamPage does, so FS=5 with SL=2 gives
+                // 2.5 per question.
+                double mark = Convert.ToDouble(drss[j]["FS"].ToString().Trim()) / int.Parse(drss[j]["SL"].ToString().Trim());
                 if (questionken.Trim() == "Windows")
                     questionken = "ZSD='1'";
                 else if (questionken.Trim() == "Word")
@@ -391,7 +391,7 @@ namespace Sun.WebExam.BusinessLogic.ConstitutesExamPageLogic
                     string strStraitGrade = epme.PageParams[i].StraitGrade.Trim();
                     string questionCount = "";
                     questionCount = epme.PageParams[i].QuestionCount.Trim();
-                    // Unlike the DataSet path, this divides as double, so marks 10 with count 3
+                    // Like the DataSet path, this divides as double, so marks 10 with count 3
                     // gives 3.3333333333333335 and that full text is stored in QuestionMark. Count
                     // zero gives Infinity instead of throwing, because the left side is a double.
                     double iMark = Convert.ToDouble(epme.PageParams[i].QuestionMark) / int.Parse(epme.PageParams[i].QuestionCount.Trim());//题目选项
