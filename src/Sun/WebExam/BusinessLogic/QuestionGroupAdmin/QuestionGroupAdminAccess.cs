@@ -228,7 +228,8 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
         {
             // Fails when another tile already uses the new ID. Keeping the selected bank's own ID
             // counts as a plain rename. The old ID is always taken from selectID, so this updates
-            // the selected bank.
+            // the selected bank's name; the tile keeps its ID and changes only when the database
+            // update succeeds.
             bool b = true;
             for (int i = 0; i < panel1.Controls.Count; i++)
             {
@@ -242,12 +243,12 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
                 b = true;
             if (b)
             {
-                qa.QuestionGroupUpdate(UpdateName, selectID.Trim());
-                for (int i = 0; i < panel1.Controls.Count; i++)
+                b = qa.QuestionGroupUpdate(UpdateName, selectID.Trim());
+                for (int i = 0; b && i < panel1.Controls.Count; i++)
                 {
                     if (((QuestionGroupEntity)panel1.Controls[i]).questionGroupID == int.Parse(selectID))
                     {
-                        ((QuestionGroupEntity)panel1.Controls[i]).questionGroupID = int.Parse(UpdateID);
+                        ((QuestionGroupEntity)panel1.Controls[i]).questionGroupID = int.Parse(selectID);
                         ((QuestionGroupEntity)panel1.Controls[i]).questionGroupName = UpdateName;
                         panel1.Controls[i].Invalidate();
                         tt.SetToolTip(((QuestionGroupEntity)panel1.Controls[i]), "该题库的编号为：" + ((QuestionGroupEntity)panel1.Controls[i]).questionGroupID.ToString().Trim() + "\n该题库的名称为：" + ((QuestionGroupEntity)panel1.Controls[i]).questionGroupName.Trim() + "\n<双击进入该题库>");

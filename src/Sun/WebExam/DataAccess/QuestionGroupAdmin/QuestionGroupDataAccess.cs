@@ -147,7 +147,7 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
             SqlParameter p1 = new SqlParameter("@Name", Name.Trim());
             SqlParameter p2 = new SqlParameter("@ID", ID ?? "");
             int n = SqlServer.ExecNonQuery(sqlConnectionString.Trim(), sqlUpdate, p1, p2);
-            return true;
+            return n > 0;
         }
 
         /// <summary>

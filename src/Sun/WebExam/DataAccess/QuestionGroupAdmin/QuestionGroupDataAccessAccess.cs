@@ -105,7 +105,7 @@ namespace Sun.WebExam.DataAccess.QuestionGroupAdmin
 
 
             int ok = Access.ExecNonQuery(oleDbConnectionString.Trim(), sql);
-            return true;
+            return ok > 0;
         }
         public DataSet QuestionGroupSelect(string ID)
         {
