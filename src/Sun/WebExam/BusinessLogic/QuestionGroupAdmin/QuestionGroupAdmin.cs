@@ -282,7 +282,6 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
                 {
                     if (((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupID == Int32.Parse((this.selectID)))
                     {
-                        ((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupID = Int32.Parse(this.selectID);
                         ((QuestionGroupEntity)this.panel1.Controls[i]).questionGroupName = UpdateName;
                         this.panel1.Controls[i].Invalidate();
                         tt.SetToolTip(((QuestionGroupEntity)this.panel1.Controls[i])

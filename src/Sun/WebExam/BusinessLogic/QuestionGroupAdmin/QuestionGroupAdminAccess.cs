@@ -248,7 +248,6 @@ namespace Sun.WebExam.BusinessLogic.QuestionGroupAdmin
                 {
                     if (((QuestionGroupEntity)panel1.Controls[i]).questionGroupID == int.Parse(selectID))
                     {
-                        ((QuestionGroupEntity)panel1.Controls[i]).questionGroupID = int.Parse(selectID);
                         ((QuestionGroupEntity)panel1.Controls[i]).questionGroupName = UpdateName;
                         panel1.Controls[i].Invalidate();
                         tt.SetToolTip(((QuestionGroupEntity)panel1.Controls[i]), "该题库的编号为：" + ((QuestionGroupEntity)panel1.Controls[i]).questionGroupID.ToString().Trim() + "\n该题库的名称为：" + ((QuestionGroupEntity)panel1.Controls[i]).questionGroupName.Trim() + "\n<双击进入该题库>");
